@@ -1,0 +1,25 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using DevExpress.Web.ASPxGridView;
+using DevExpress.Web.ASPxEditors;
+using DevExpress.Web.ASPxTabControl;
+
+public partial class module_jbxx_ratebj : System.Web.UI.Page
+{
+
+    protected void Button2_Click(object sender, EventArgs e)
+    {
+        
+    }
+
+    protected void Button1_Click(object sender, EventArgs e)
+    {
+        
+    }
+   
+}
