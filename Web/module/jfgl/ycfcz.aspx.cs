@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using DevExpress.Web.ASPxEditors;
-using LTP.Accounts.Bus;
 using System.Data.SqlClient;
 using System.Text;
 using DevExpress.Web.ASPxGridView;

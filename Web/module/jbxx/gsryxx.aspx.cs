@@ -11,7 +11,6 @@ using DevExpress.Web.ASPxGridView;
 using DevExpress.Web.ASPxEditors;
 using DevExpress.Web.ASPxTabControl;
 using DevExpress.Web.ASPxClasses;
-using DevExpress.Web.ASPxUploadControl;
 
 public partial class module_jbxx_gsryxx : System.Web.UI.Page
 {

@@ -8,7 +8,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Text;
 using DevExpress.Web.ASPxEditors;
-using DevExpress.Web.ASPxGridView.Rendering;
 using DevExpress.Web.ASPxGridView;
 public class module_cblr_dllr : System.Web.UI.Page
 {

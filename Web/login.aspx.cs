@@ -34,7 +34,7 @@ public partial class login : System.Web.UI.Page
 
         //判断软件是否已经注册
 
-        if ((ds1.Tables[0].Rows.Count < 40) || (new sf().DecryptDES(ds.Tables[0].Rows[0]["zc1"].ToString(), "DESKEY00") == "w" + ds.Tables[0].Rows[0]["DepName"].ToString() + "b" && new sf().DecryptDES(ds.Tables[0].Rows[0]["zc2"].ToString(), "DESKEY00") == "w" + new HardwareInfo().Getjqm() + "b"))//已经注册，下步操作
+        if ((ds1.Tables[0].Rows.Count < 40) || (new DesCrypto().DecryptDES(ds.Tables[0].Rows[0]["zc1"].ToString(), "DESKEY00") == "w" + ds.Tables[0].Rows[0]["DepName"].ToString() + "b" && new DesCrypto().DecryptDES(ds.Tables[0].Rows[0]["zc2"].ToString(), "DESKEY00") == "w" + new HardwareInfo().Getjqm() + "b"))//已经注册，下步操作
         {
 
             if (CodeTest.Code == this.TextBox3.Text)

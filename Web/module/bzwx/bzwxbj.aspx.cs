@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using DevExpress.Web.ASPxGridView;
-using DevExpress.Data;
 
 public partial class ServiceRequestEditPage : System.Web.UI.Page
 {
