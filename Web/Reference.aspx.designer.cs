@@ -1,0 +1,4 @@
+public partial class Reference
+{
+    protected global::System.Web.UI.WebControls.Label Label1;
+}

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="closewin.aspx.cs" Inherits="closewin" %>
