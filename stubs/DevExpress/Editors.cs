@@ -57,6 +57,8 @@ namespace DevExpress.Web.ASPxEditors
         }
     }
 
+    // No default inner property: the markup parser would look up Items, which the wrapper hides.
+    [System.Web.UI.ParseChildren(true)]
     public class ASPxComboBox : DropDownList
     {
         public new ListEditItemCollection Items { get { return new ListEditItemCollection(base.Items); } }
