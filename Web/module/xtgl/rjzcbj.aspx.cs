@@ -32,8 +32,8 @@ public partial class module_xtgl_rjzcbj : System.Web.UI.Page
             sr.Append("select * from ParamInfo");
             DataSet ds = DbHelperSQL.Query(sr.ToString());        
             DesCrypto sff = new DesCrypto();
-            string a = sff.DecryptDES(this.TextBox26.Text, "CHANGEME");
-            string b = sff.DecryptDES(this.TextBox27.Text, "CHANGEME");
+            string a = sff.DecryptDES(this.TextBox26.Text, "DESKEY00");
+            string b = sff.DecryptDES(this.TextBox27.Text, "DESKEY00");
             string c ="w"+ ds.Tables[0].Rows[0]["DepName"].ToString()+"b";
             string d ="w"+ this.TextBox25.Text+"b";
             if (a == c && b == d)
