@@ -172,6 +172,9 @@ namespace DevExpress.Web.ASPxGridView
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
+            // Like the real grid's client scripts, brings __doPostBack even with no rows to click:
+            // the pages' scripts call __doPostBack('Button1','') after a dialog.
+            Page.ClientScript.GetPostBackEventReference(this, "");
             if (!string.IsNullOrEmpty(DataSourceID) && Table == null)
                 DataBind();
             Controls.Clear();
