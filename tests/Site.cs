@@ -47,6 +47,21 @@ public sealed class Browser
         return Send(new HttpRequestMessage(HttpMethod.Post, Url) { Content = new FormUrlEncodedContent(form.Where(f => f.Value != null)) });
     }
 
+    /// <summary>Posts the current page's form as multipart/form-data with a button pressed and a file in a
+    /// file field; an empty fileName sends the empty part a browser sends when no file was chosen.</summary>
+    public string Upload(string button, string fileField, string fileName, byte[] content)
+    {
+        var form = new MultipartFormDataContent();
+        foreach (var (name, value) in Form())
+            form.Add(new StringContent(value ?? ""), name);
+        form.Add(new StringContent("x"), button);
+        var file = new ByteArrayContent(content);
+        file.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("form-data") { Name = "\"" + fileField + "\"", FileName = "\"" + fileName + "\"" };
+        file.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/octet-stream");
+        form.Add(file);
+        return Send(new HttpRequestMessage(HttpMethod.Post, Url) { Content = form });
+    }
+
     /// <summary>Raises a postback event, e.g. a grid row's click: PostBack("ASPxGridView1", "Select$0").</summary>
     public string PostBack(string target, string argument, params (string Name, string Value)[] fields)
         => Click(null, fields.Append(("__EVENTTARGET", target)).Append(("__EVENTARGUMENT", argument)).ToArray());
