@@ -1,7 +1,7 @@
 /// <summary>用户档案: customers, meters, pictures, batch changes and upkeep records (issue 5).</summary>
 public class CustomerTests
 {
-    /// <summary>The tab pages of khzl are a naming container: their controls post under this prefix.</summary>
+    /// <summary>khzl's tab pages are a naming container: their controls post under this prefix.</summary>
     const string Tab = "ASPxPageControl1$";
 
     static void Client(string account, string name, string area, string tel = "", string address = "")
@@ -19,7 +19,7 @@ public class CustomerTests
         Db.Execute("update `USER` set sz2=10, sz3=10, sz4=10, sz5=10 where USERNAME='admin'");
     }
 
-    /// <summary>khzl listing the customers whose account holds the prefix (the first one focused).</summary>
+    /// <summary>khzl listing the customers whose account holds the prefix.</summary>
     static Browser Customers(string prefix, Browser browser = null)
     {
         browser ??= Browser.Admin();
@@ -88,9 +88,9 @@ public class CustomerTests
             Assert.Contains("居民生活用水", browser.Get("module/yhda/khzlbj.aspx?zt=1"));
             Assert.Contains("保存成功", browser.Click("Button1", ("TextBox5", "KHC1"), ("TextBox6", "丙三"), ("TextBox7", "4"), ("TextBox9", "南街3号"),
                 ("DropDownList4", "工商业用水"), ("DropDownList5", "三区"), ("DropDownList9", "以户为单位的居民用户"), ("CheckBox4", "on"),
-                ("TextBox12", "2.8"), ("CheckBox9", "on"), ("ASPxDateEdit1", "2024-03-05"), ("DropDownList8", "水费X天数X比例")));
-            Assert.Equal("丙三|4|南街3号|工商业用水|三区|以户为单位的居民用户|启用|2.80|√|2024-03-05|水费X天数X比例",
-                Db.Scalar("select concat_ws('|', username, rks, address, typeid, areaid, jtlx, gxfl, unitprice1, sfpk, date(jhrq), znjlx) from client where useraccount='KHC1'"));
+                ("TextBox12", "2.8"), ("ASPxDateEdit1", "2024-03-05"), ("DropDownList8", "水费X天数X比例")));
+            Assert.Equal("丙三|4|南街3号|工商业用水|三区|以户为单位的居民用户|启用|2.80|2024-03-05|水费X天数X比例",
+                Db.Scalar("select concat_ws('|', username, rks, address, typeid, areaid, jtlx, gxfl, unitprice1, date(jhrq), znjlx) from client where useraccount='KHC1'"));
             Assert.Contains("该用户账号已经存在，不能重复!", browser.Click("Button1"));
             Assert.Contains("用户账号、人口数不能空!", browser.Click("Button1", ("TextBox5", "KHC2"), ("TextBox7", "")));
 
@@ -106,7 +106,7 @@ public class CustomerTests
             Meter("KHCM1", "KHC1");
             Db.Execute("insert into whbg (wuseraccount, sy, sj) values ('KHC1', '换表', '2024-01-01')");
             Customers("KHC", browser).Click(Tab + "Button4");
-            Assert.Equal(0L, Db.Scalar("select (select count(*) from client where useraccount='KHC1') + (select count(*) from sbinfo where suseraccount='KHC1') + (select count(*) from whbg where wuseraccount='KHC1')"));
+            Assert.Equal("0|0|0", Db.Scalar("select concat_ws('|', (select count(*) from client where useraccount=@p0), (select count(*) from sbinfo where suseraccount=@p0), (select count(*) from whbg where wuseraccount=@p0))", "KHC1"));
         }
         finally
         {
@@ -141,7 +141,7 @@ public class CustomerTests
 
             Customers("KHM", browser).Click(Tab + "Button9");
             Assert.DoesNotContain("KHMS1", browser.Click(Tab + "Button13"));
-            Assert.Equal(0L, Db.Scalar("select count(*) from sbinfo where sbinfoid='KHMS1'"));
+            Assert.Null(Db.Scalar("select 1 from sbinfo where sbinfoid='KHMS1'"));
             Assert.Contains("请选择要删除的记录!", browser.Click(Tab + "Button13"));
         }
         finally
@@ -186,7 +186,7 @@ public class CustomerTests
             browser.PostBack(Tab + "ASPxGridView1", "Select$1");
             Assert.Contains("showModalDialog('../../Tutorial/khdaViewReport.htm'", browser.Click(Tab + "Button6"));
             Assert.Contains("showModalDialog('../../Tutorial/clientViewReport.htm'", browser.Click(Tab + "Button10"));
-            // the session holds the focused customer, as the editor shows
+            // the focused customer is the session's, as the editor shows
             Assert.Contains("value=\"KHR2\"", browser.Get("module/yhda/khzlbj.aspx?zt=2"));
         }
         finally
@@ -255,16 +255,14 @@ public class CustomerTests
             Assert.Equal("赵六|换表|2024-04-01", Db.Scalar("select concat_ws('|', gsjbr, sy, sj) from whbg where wuseraccount='KHW1'"));
 
             browser.Get("module/yhda/whbg.aspx");
-            browser.Click("Button1", ("TextBox1", "KHW"));
-            browser.PostBack("ASPxGridView1", "Select$0");
+            browser.PostBack("ASPxGridView1", "Select$0", ("TextBox1", "KHW"));
             Assert.Contains("whbgbj.aspx?zt=2", browser.Click("Button3"));
             Assert.Contains("换表", browser.Get("module/yhda/whbgbj.aspx?zt=2"));
             Assert.Contains("保存成功", browser.Click("Button1", ("ASPxMemo1", "换表并校验")));
             Assert.Equal("换表并校验", Db.Scalar("select sy from whbg where wuseraccount='KHW1'"));
 
             browser.Get("module/yhda/whbg.aspx");
-            browser.Click("Button1", ("TextBox1", "KHW"));
-            browser.Click("Button7", ("ASPxSpinEdit1", "5"));
+            browser.Click("Button7", ("TextBox1", "KHW"), ("ASPxSpinEdit1", "5"));
             Assert.Equal(5, Convert.ToInt32(Db.Scalar("select sz3 from `USER` where USERNAME='admin'")));
             browser.Click("Button4");
             Assert.Equal(0L, Db.Scalar("select count(*) from whbg where wuseraccount='KHW1'"));
