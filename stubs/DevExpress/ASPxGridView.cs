@@ -172,7 +172,9 @@ namespace DevExpress.Web.ASPxGridView
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
-            if (!string.IsNullOrEmpty(DataSourceID) && Table == null)
+            // a grid bound through DataSourceID selects again on each request, so a detail grid follows
+            // the focused master row rather than the rows its view state kept
+            if (!string.IsNullOrEmpty(DataSourceID))
                 DataBind();
             Controls.Clear();
             if (Templates.DetailRow != null && FocusedRowIndex >= 0 && !string.IsNullOrEmpty(KeyFieldName))
