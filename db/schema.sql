@@ -111,7 +111,8 @@ CREATE TABLE `qtprice` (
   qy VARCHAR(10) NOT NULL DEFAULT ''
 ) DEFAULT CHARSET=utf8mb4;
 
--- customers (no column may share a name with data's or sbinfo's filter columns: they are joined unqualified)
+-- customers (no column may share a name with data's or sbinfo's filter columns: they are joined unqualified;
+-- gxfl is in both client and data, so the pages filter it as client.gxfl)
 CREATE TABLE `client` (
   useraccount VARCHAR(50) NOT NULL PRIMARY KEY,
   username VARCHAR(100) NOT NULL DEFAULT '',
