@@ -102,7 +102,7 @@ public partial class module_jfgl_dyjftzd : System.Web.UI.Page
         {strSql.Append(" and (readoper='" + SqlText(DropDownList2.Text.ToString()) + "')");
         }
         if (CheckBox4.Checked == true)
-        {strSql.Append(" and (gxfl='启用')");
+        {strSql.Append(" and (client.gxfl='启用')");
         }
         if (CheckBox5.Checked == true)
         {strSql.Append(" and (syear='" + SqlText(TextBox5.Text.ToString()) + "') and (smonth='" + SqlText(DropDownList4.Text.ToString()) + "')");

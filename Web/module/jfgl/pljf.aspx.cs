@@ -81,7 +81,7 @@ public partial class module_jfgl_pljf : System.Web.UI.Page
         }
         if (CheckBox4.Checked)
         {
-            strSql.Append(" and (gxfl=" + "'" + "启用" + "'" + ")");
+            strSql.Append(" and (client.gxfl=" + "'" + "启用" + "'" + ")");
         }
         if (CheckBox5.Checked)
         {
