@@ -175,7 +175,9 @@ namespace DevExpress.Web.ASPxGridView
             // Like the real grid's client scripts, brings __doPostBack even with no rows to click:
             // the pages' scripts call __doPostBack('Button1','') after a dialog.
             Page.ClientScript.GetPostBackEventReference(this, "");
-            if (!string.IsNullOrEmpty(DataSourceID) && Table == null)
+            // a grid bound through DataSourceID selects again on each request, so a detail grid follows
+            // the focused master row rather than the rows its view state kept
+            if (!string.IsNullOrEmpty(DataSourceID))
                 DataBind();
             Controls.Clear();
             if (Templates.DetailRow != null && FocusedRowIndex >= 0 && !string.IsNullOrEmpty(KeyFieldName))
