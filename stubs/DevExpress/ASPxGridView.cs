@@ -172,6 +172,9 @@ namespace DevExpress.Web.ASPxGridView
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
+            // Always give the page __doPostBack: the scripts the pages write call it to refresh the list
+            // after a dialog, also while the list is still empty.
+            Page.ClientScript.GetPostBackEventReference(this, "");
             if (!string.IsNullOrEmpty(DataSourceID) && Table == null)
                 DataBind();
             Controls.Clear();
