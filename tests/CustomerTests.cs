@@ -1,3 +1,5 @@
+using System.Text.RegularExpressions;
+
 /// <summary>用户档案: customers, meters, pictures, batch changes and upkeep records (issue 5).</summary>
 public class CustomerTests
 {
@@ -175,23 +177,31 @@ public class CustomerTests
     }
 
     [Fact]
-    public void ReportButtonsOpenTheReportPagesForTheFocusedOrListedCustomers()
+    public void ReportPagesShowTheListedCustomersOrTheFocusedOne()
     {
         Clean("KHR");
+        Clean("KHS");
         Client("KHR1", "己六", "一区");
         Client("KHR2", "庚七", "一区");
+        Client("KHS1", "辛八", "一区");
         try
         {
             var browser = Customers("KHR");
+            Assert.Contains("showModalDialog('../../Tutorial/clientViewReport.htm'", browser.Click(Tab + "Button10"));
+            string list = browser.Report("clientViewReport");
+            Assert.Equal(2, Regex.Matches(list, "<td>KHR[12]</td>").Count);
+            Assert.DoesNotContain("辛八", list);
+
             browser.PostBack(Tab + "ASPxGridView1", "Select$1");
             Assert.Contains("showModalDialog('../../Tutorial/khdaViewReport.htm'", browser.Click(Tab + "Button6"));
-            Assert.Contains("showModalDialog('../../Tutorial/clientViewReport.htm'", browser.Click(Tab + "Button10"));
-            // the focused customer is the session's, as the editor shows
-            Assert.Contains("value=\"KHR2\"", browser.Get("module/yhda/khzlbj.aspx?zt=2"));
+            string file = browser.Report("khdaViewReport");
+            Assert.Contains("庚七", file);
+            Assert.DoesNotContain("己六", file);
         }
         finally
         {
             Clean("KHR");
+            Clean("KHS");
         }
     }
 

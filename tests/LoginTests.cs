@@ -43,6 +43,7 @@ public class LoginTests
         var browser = new Browser();
         browser.Get("default.aspx");
         Assert.EndsWith("/login.aspx", browser.Url);
+        Assert.Contains("验证码", browser.Report("gsrydcReport"));
         Db.Execute("insert into ROLE (ROLEID, ROLENAME) values (9, '抄表员') on duplicate key update ROLENAME='抄表员'");
         Db.Execute("delete from Authority where ROLEID=9");
         Db.Execute("insert into Authority (ROLEID, MODULEID) select 9, MODULEID from MODULE where MODULE_NAME in ('系统管理', '修改密码')");

@@ -41,7 +41,9 @@ public class ReportTests
 
             browser.PostBack("ASPxGridView1", "Select$1");
             Assert.Contains("window.showModalDialog('../../Tutorial/srbbReport.htm'", browser.Click("Button3"));
-            Assert.Equal("select * from srbbmx where bj='" + year + "' order by yslx", browser.SessionValue("clientsql_cs"));
+            string report = browser.Report("srbbReport");
+            Assert.Contains("136.00", report);
+            Assert.Contains("02月份", report);
             browser.Click("Button7", ("ASPxSpinEdit1", "1"));
             Assert.Equal(1, Count("select sz16 from `USER` where USERNAME='admin'"));
             Assert.Contains("Page$1", browser.Get("module/tjcx/sfmx.aspx"));
@@ -89,10 +91,10 @@ public class ReportTests
             Assert.Equal(Count("select count(*) from `USER`"), Count("select count(*) from yybbmx where ybj=@p0", Report));
 
             Assert.Contains("window.showModalDialog('../../Tutorial/yyrbbReport.htm'", browser.Click("ASPxPageControl1$Button3"));
-            Assert.Equal("select * from yybbmx where ybj='" + Report + "'", browser.SessionValue("clientsql_cs"));
+            Assert.Contains("187.00", browser.Report("yyrbbReport"));
             Assert.Contains("window.showModalDialog('../../Tutorial/yyqjbbReport.htm'", browser.Click("ASPxPageControl1$Button2"));
             Assert.Equal("2041-03-01 至 2041-03-05", Db.Scalar("select cs from `USER` where USERNAME='admin'"));
-            Assert.Equal(187m, Db.Scalar("select sum(yhj) from (" + browser.SessionValue("clientsql_cs") + ") period where yoper='admin'"));
+            Assert.Contains("187.00", browser.Report("yyqjbbReport"));
             browser.Click("ASPxPageControl1$Button7", ("ASPxPageControl1$ASPxSpinEdit1", "5"));
             Assert.Equal(5, Count("select sz15 from `USER` where USERNAME='admin'"));
 

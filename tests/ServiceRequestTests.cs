@@ -32,9 +32,13 @@ public class ServiceRequestTests
             browser.PostBack("ASPxGridView1", "Select$0");
             string id = Convert.ToString(Db.Scalar("select id from bzwx where sqname='bzwx甲'"));
             Assert.Contains("window.showModalDialog('../../Tutorial/pgdPrint.htm'", browser.Click("Button3"));
-            Assert.Equal(id, browser.SessionValue("bid_cs"));
+            string sheet = browser.Report("pgdPrint");
+            Assert.Contains("bzwx甲", sheet);
+            Assert.DoesNotContain("bzwx乙", sheet);
             Assert.Contains("window.showModalDialog('../../Tutorial/bzwxdcReport.htm'", browser.Click("Button10"));
-            Assert.Contains("select * from bzwx where (sqsj >= '2041/5/1", browser.SessionValue("clientsql_cs"));
+            string list = browser.Report("bzwxdcReport");
+            Assert.Contains("bzwx甲", list);
+            Assert.Contains("bzwx乙", list);
             browser.Click("Button7", ("ASPxSpinEdit1", "1"));
             Assert.Equal(1, Convert.ToInt32(Db.Scalar("select sz13 from `USER` where USERNAME='admin'")));
             Assert.Contains("Page$1", Search());

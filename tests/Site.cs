@@ -66,23 +66,20 @@ public sealed class Browser
     public string PostBack(string target, string argument, params (string Name, string Value)[] fields)
         => Click(null, fields.Append(("__EVENTTARGET", target)).Append(("__EVENTARGUMENT", argument)).ToArray());
 
-    /// <summary>A value of this browser's session (what a page leaves there for the print pages), read
-    /// through a one-line page written into the site for this one request; a new name each time, since
-    /// Mono restarts the application after a page is recompiled a few times.</summary>
-    public string SessionValue(string key)
+    /// <summary>Opens a print or report page in a dialog as the opener's script does (Tutorial/name.htm,
+    /// which loads the report page) and returns it; the opener stays the current page.</summary>
+    public string Report(string name)
     {
-        string top = AppContext.BaseDirectory;
-        while (!File.Exists(Path.Combine(top, "Web", "Web.config")))
-            top = Path.GetDirectoryName(top.TrimEnd(Path.DirectorySeparatorChar));
-        string name = "session-" + Guid.NewGuid().ToString("N") + ".aspx", file = Path.Combine(top, "Web", name);
-        File.WriteAllText(file, "<%@ Page Language=\"C#\" %><%= Convert.ToString(Session[Request.QueryString[\"key\"]]) %>");
+        string html = Html, url = Url;
         try
         {
-            return client.GetStringAsync(name + "?key=" + Uri.EscapeDataString(key)).GetAwaiter().GetResult();
+            Get("Tutorial/" + name + ".htm");
+            return Get("Tutorial/" + Regex.Match(Html, "url=([^\"]+)").Groups[1].Value);
         }
         finally
         {
-            File.Delete(file);
+            Html = html;
+            Url = url;
         }
     }
 
