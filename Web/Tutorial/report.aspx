@@ -5,6 +5,6 @@
 <body>
     <h3><asp:Label ID="Label1" runat="server" /></h3>
     <input type="button" value="打印" onclick="window.print()" />
-    <asp:GridView ID="GridView1" runat="server" CellPadding="3" />
+    <asp:GridView ID="GridView1" runat="server" CellPadding="3" EmptyDataText="没有数据" />
 </body>
 </html>
