@@ -25,15 +25,21 @@ public class LoginTests
     [Fact]
     public void FortyClientsWithoutRegistrationAskToRegister()
     {
+        var admin = Browser.Admin();
+        admin.Get("module/xtgl/rjzcbj.aspx?zt=1");
+        string machine = admin.Form()["TextBox25"];
         for (int i = 0; i < 40; i++)
             Db.Execute("insert into client (useraccount, username) values (@p0, 'trial')", "T" + i);
         try
         {
             Assert.Contains("请注册你的软件!", new Browser().Login("admin", "admin", "TEST"));
+            Db.Execute("update ParamInfo set zc1=concat('w', DepName, 'b'), zc2=@p0", "w" + machine + "b");
+            Assert.Contains("请注册你的软件!", new Browser().Login("admin", "admin", "TEST"));
         }
         finally
         {
             Db.Execute("delete from client where username='trial'");
+            Db.Execute("update ParamInfo set zc1='', zc2=''");
         }
     }
 

@@ -100,9 +100,12 @@ public class SystemTests
         var browser = Browser.Admin();
         Assert.Contains("showModalDialog('rjzcbj.aspx?zt=1'", browser.Get("module/xtgl/rjzc.aspx"));
         browser.Get("module/xtgl/rjzcbj.aspx?zt=1");
-        Assert.NotEqual("", browser.Form()["TextBox25"]);
+        string machine = browser.Form()["TextBox25"];
+        Assert.NotEqual("", machine);
+        var before = Db.Scalar("select concat(zc1, '|', zc2) from ParamInfo");
         Assert.Contains("注册码不正确!", browser.Click("Button1", ("TextBox26", "wrong"), ("TextBox27", "AAAAAAAAAAA=")));
-        Assert.Equal("", Db.Scalar("select zc1 from ParamInfo"));
+        Assert.Contains("注册码不正确!", browser.Click("Button1", ("TextBox26", "w" + Db.Scalar("select DepName from ParamInfo") + "b"), ("TextBox27", "w" + machine + "b")));
+        Assert.Equal(before, Db.Scalar("select concat(zc1, '|', zc2) from ParamInfo"));
         Assert.Contains("window.close()", browser.Click("Button2"));
     }
 

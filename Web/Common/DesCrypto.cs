@@ -7,7 +7,7 @@ public class DesCrypto
 {
     /// <summary>
     /// DES decryption of a Base64 text with an 8-byte key (its bytes also the IV); a text that is no
-    /// such cipher comes back unchanged.
+    /// such cipher gives an empty string, never the text itself.
     /// </summary>
     public string DecryptDES(string text, string key)
     {
@@ -26,7 +26,7 @@ public class DesCrypto
         }
         catch (Exception)
         {
-            return text;
+            return "";
         }
     }
 }
