@@ -169,6 +169,12 @@ public class BasicInfoTests
             browser.Click("Button22");
             Assert.DoesNotContain("BI排污费", browser.Html);
             Assert.Equal(0L, Db.Scalar("select count(*) from qtprice where qtname='BI排污费'"));
+
+            browser.Get("module/jbxx/qtpricebj.aspx?zt=1");
+            browser.LogOutElsewhere();
+            browser.Click("Button1", ("TextBox25", "BI排污费"), ("TextBox29", "0.5"));
+            Assert.EndsWith("/login.aspx", browser.Url);
+            Assert.Equal(0L, Db.Scalar("select count(*) from qtprice where qtname='BI排污费'"));
         }
         finally
         {

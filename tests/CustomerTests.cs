@@ -101,14 +101,27 @@ public class CustomerTests
             browser.Get("module/yhda/khzlbj.aspx?zt=2");
             Assert.Contains("value=\"2024-03-05\"", browser.Html);
             Assert.Contains("<option selected=\"selected\" value=\"以户为单位的居民用户\">", browser.Html);
-            Assert.Contains("保存成功", browser.Click("Button1", ("TextBox9", "北街4号"), ("CheckBox4", null)));
+            // another window opens another customer for editing; this window still saves its own customer
+            Client("KHC2", "丁四", "一区", address: "西街5号");
+            var other = Customers("KHC", browser.Window());
+            other.PostBack(Tab + "ASPxGridView1", "Select$1");
+            other.Click(Tab + "Button3");
+            Assert.Contains("西街5号", other.Get("module/yhda/khzlbj.aspx?zt=2"));
+            Assert.Contains("保存成功", browser.Click("Button1", ("TextBox5", null), ("TextBox9", "北街4号"), ("CheckBox4", null)));
             Assert.Equal("北街4号|工商业用水|", Db.Scalar("select concat_ws('|', address, typeid, gxfl) from client where useraccount='KHC1'"));
+            Assert.Equal("西街5号", Db.Scalar("select address from client where useraccount='KHC2'"));
             Assert.Contains("人口数不能空!", browser.Click("Button1", ("TextBox7", "")));
 
             Meter("KHCM1", "KHC1");
             Db.Execute("insert into whbg (wuseraccount, sy, sj) values ('KHC1', '换表', '2024-01-01')");
             Customers("KHC", browser).Click(Tab + "Button4");
             Assert.Equal("0|0|0", Db.Scalar("select concat_ws('|', (select count(*) from client where useraccount=@p0), (select count(*) from sbinfo where suseraccount=@p0), (select count(*) from whbg where wuseraccount=@p0))", "KHC1"));
+
+            browser.Get("module/yhda/khzlbj.aspx?zt=1");
+            browser.LogOutElsewhere();
+            browser.Click("Button1", ("TextBox5", "KHC3"), ("TextBox7", "2"));
+            Assert.EndsWith("/login.aspx", browser.Url);
+            Assert.Null(Db.Scalar("select 1 from client where useraccount='KHC3'"));
         }
         finally
         {
@@ -138,13 +151,28 @@ public class CustomerTests
             browser.PostBack(Tab + "ASPxGridView2", "Select$0");
             Assert.Contains("sbinfobj.aspx?zt=2", browser.Click(Tab + "Button12"));
             Assert.Contains("value=\"宁波水表\"", browser.Get("module/yhda/sbinfobj.aspx?zt=2"));
-            Assert.Contains("保存成功", browser.Click("Button1", ("DropDownList5", "户外"), ("TextBox11", "9999")));
+            // another window opens a meter that has no date for editing; this window still saves its own meter
+            Db.Execute("insert into sbinfo (sbinfoid, suseraccount, cj) values ('KHMS2', 'KHM1', '旧表')");
+            var other = Customers("KHM", browser.Window());
+            other.Click(Tab + "Button9");
+            other.PostBack(Tab + "ASPxGridView2", "Select$1");
+            other.Click(Tab + "Button12");
+            Assert.Contains("value=\"旧表\"", other.Get("module/yhda/sbinfobj.aspx?zt=2"));
+            Assert.Contains("保存成功", browser.Click("Button1", ("TextBox5", null), ("DropDownList5", "户外"), ("TextBox11", "9999")));
             Assert.Equal("户外|9999|定量", Db.Scalar("select concat_ws('|', sbwz, zdlc, status) from sbinfo where sbinfoid='KHMS1'"));
+            Assert.Equal("旧表||", Db.Scalar("select concat_ws('|', cj, sbwz, jdrq) from sbinfo where sbinfoid='KHMS2'"));
+            Db.Execute("delete from sbinfo where sbinfoid='KHMS2'");
 
             Customers("KHM", browser).Click(Tab + "Button9");
             Assert.DoesNotContain("KHMS1", browser.Click(Tab + "Button13"));
             Assert.Null(Db.Scalar("select 1 from sbinfo where sbinfoid='KHMS1'"));
             Assert.Contains("请选择要删除的记录!", browser.Click(Tab + "Button13"));
+
+            browser.Get("module/yhda/sbinfobj.aspx?zt=1");
+            browser.LogOutElsewhere();
+            browser.Click("Button1", ("TextBox5", "KHMS3"));
+            Assert.EndsWith("/login.aspx", browser.Url);
+            Assert.Null(Db.Scalar("select 1 from sbinfo where sbinfoid='KHMS3'"));
         }
         finally
         {
@@ -168,6 +196,12 @@ public class CustomerTests
             Assert.Contains("上传成功", browser.Upload("Button1", "FileUpload1", "photo.png", [0x89, 0x50, 0x4E, 0x47, 13, 10, 26, 10]));
             Assert.Equal("KHP1.png|√", Db.Scalar("select concat_ws('|', gwt, gwtbj) from client where useraccount='KHP1'"));
             Assert.Equal(8, new FileInfo(file).Length);
+
+            File.Delete(file);
+            browser.LogOutElsewhere();
+            browser.Upload("Button1", "FileUpload1", "photo.png", [0x89, 0x50, 0x4E, 0x47, 13, 10, 26, 10]);
+            Assert.EndsWith("/login.aspx", browser.Url);
+            Assert.False(File.Exists(file));
         }
         finally
         {
@@ -268,8 +302,16 @@ public class CustomerTests
             browser.PostBack("ASPxGridView1", "Select$0", ("TextBox1", "KHW"));
             Assert.Contains("whbgbj.aspx?zt=2", browser.Click("Button3"));
             Assert.Contains("换表", browser.Get("module/yhda/whbgbj.aspx?zt=2"));
+            // another window opens a record that has no date for editing; this window still saves its own record
+            Db.Execute("insert into whbg (wuseraccount, sy) values ('KHW1', '校表')");
+            var other = browser.Window();
+            other.Get("module/yhda/whbg.aspx");
+            other.PostBack("ASPxGridView1", "Select$0", ("TextBox1", "KHW"));
+            other.Click("Button3");
+            Assert.Contains("校表", other.Get("module/yhda/whbgbj.aspx?zt=2"));
             Assert.Contains("保存成功", browser.Click("Button1", ("ASPxMemo1", "换表并校验")));
-            Assert.Equal("换表并校验", Db.Scalar("select sy from whbg where wuseraccount='KHW1'"));
+            Assert.Equal("换表并校验|2024-04-01;校表|", Db.Scalar("select group_concat(concat(sy, '|', sj) order by sj desc separator ';') from whbg where wuseraccount='KHW1'"));
+            Db.Execute("delete from whbg where sy='校表'");
 
             browser.Get("module/yhda/whbg.aspx");
             browser.Click("Button7", ("TextBox1", "KHW"), ("ASPxSpinEdit1", "5"));
@@ -277,6 +319,12 @@ public class CustomerTests
             browser.Click("Button4");
             Assert.Equal(0L, Db.Scalar("select count(*) from whbg where wuseraccount='KHW1'"));
             Assert.Contains("请选择要修改的记录!", browser.Click("Button3"));
+
+            browser.Get("module/yhda/whbgbj.aspx?zt=1");
+            browser.LogOutElsewhere();
+            browser.Click("Button1", ("TextBox5", "KHW1"), ("ASPxMemo1", "换表"));
+            Assert.EndsWith("/login.aspx", browser.Url);
+            Assert.Equal(0L, Db.Scalar("select count(*) from whbg where wuseraccount='KHW1'"));
         }
         finally
         {

@@ -90,6 +90,7 @@ public class PaymentTests
     {
         Clean("JFB");
         Seed("JFB1", 5, "", ("01", 10, 0, 0, ""), ("02", 20, 0, 0, ""));
+        Seed("JFB2", 0, "", ("01", 10, 0, 0, ""));
         var flags = (string)Db.Scalar("select concat(sfyl, ',', sftd) from tscssz");
         Db.Execute("update tscssz set sfyl='1', sftd='1'");
         try
@@ -104,14 +105,27 @@ public class PaymentTests
             Assert.Contains("该用户不欠费或不存在!", browser.Click("Button3", ("TextBox25", "JFB-none")));
             browser.Click("Button3", ("TextBox25", "JFB1"), ("DropDownList9", "01"));
             Assert.Equal("12.00", browser.Form()["TextBox29"]);
+            // another cashier looks up another account before this one pays
+            var cashier = Browser.Admin();
+            cashier.Get("module/jfgl/jfjm.aspx?zt=2");
+            cashier.Click("Button3", ("TextBox25", "JFB2"));
             Assert.Contains("<script>dyt();</script>", browser.Click("Button1", ("TextBox23", "10")));
             Assert.Contains("function dyt()", browser.Html);
             Assert.Equal(3m, Number("select ycf from client where useraccount='JFB1'"));
+            Assert.EndsWith("JFB1", (string)Db.Scalar("select mpayid from paymaster where accountid='JFB1'"));
             browser.Click("Button3", ("TextBox25", "JFB1"), ("DropDownList9", "全部"));
             Assert.Equal("22.00", browser.Form()["TextBox29"]);
+            // the balance is topped up elsewhere after the lookup: the change of 19 - 22 is taken from the new balance
+            Db.Execute("update client set ycf=ycf+7 where useraccount='JFB1'");
             Assert.Contains("<script>dy();</script>", browser.Click("Button1", ("TextBox23", "19"), ("ASPxCheckBox2", null)));
-            Assert.Equal(0m, Number("select ycf from client where useraccount='JFB1'"));
+            Assert.Equal(7m, Number("select ycf from client where useraccount='JFB1'"));
             Assert.Equal(0, Number("select count(*) from data where accountid='JFB1' and ispay=''"));
+
+            browser.Click("Button3", ("TextBox25", "JFB2"));
+            browser.LogOutElsewhere();
+            browser.Click("Button1", ("TextBox23", "10"));
+            Assert.EndsWith("/login.aspx", browser.Url);
+            Assert.Equal(1, Number("select count(*) from data where accountid='JFB2' and ispay=''"));
         }
         finally
         {
@@ -206,6 +220,12 @@ public class PaymentTests
             Assert.DoesNotContain("JFE张", browser.Click("Button11"));
             Assert.Equal(0, Number("select count(*) from qtdata where qaccountname='JFE张'"));
             Assert.Contains("请选择要删除的记录！", browser.Click("Button11"));
+
+            browser.Get("module/jfgl/qtsrbj.aspx?zt=1");
+            browser.LogOutElsewhere();
+            browser.Click("Button1", ("TextBox25", "JFE张"), ("DropDownList1", "JFE工本费"), ("TextBox23", "8.5"));
+            Assert.EndsWith("/login.aspx", browser.Url);
+            Assert.Equal(0, Number("select count(*) from qtdata where qaccountname='JFE张'"));
         }
         finally
         {
@@ -233,11 +253,21 @@ public class PaymentTests
             browser.Click("Button1", ("TextBox23", "100"), ("TextBox26", "现金"));
             Assert.Equal(103m, Number("select ycf from client where useraccount='JFF1'"));
             Assert.Equal(100m, Number("select ycje from ycmx where user_id='JFF1' and lx='预存' and scye=3 and bcye=103 and yoper='admin'"));
+            // the balance is topped up elsewhere after the lookup: this top-up adds to the new balance
+            browser.Click("Button3", ("TextBox25", "JFF1"));
+            Db.Execute("update client set ycf=ycf+10 where useraccount='JFF1'");
+            browser.Click("Button1", ("TextBox23", "1"));
+            Assert.Equal(114m, Number("select ycf from client where useraccount='JFF1'"));
 
             browser.Get("module/jfgl/ycsf.aspx");
             Assert.Contains("JFF1户", browser.Click("Button1", ("cx", "RadioButton1"), ("TextBox1", "JFF"), ("CheckBox1", "on"), ("DropDownList1", "预存")));
             Assert.Contains("Tutorial/ycfPrint.htm'", browser.Click("Button3"));
             Assert.Contains("ycsfdcReport.htm", browser.Click("Button10"));
+
+            browser.Get("module/jfgl/ycfcz.aspx?zt=1");
+            browser.LogOutElsewhere();
+            Assert.DoesNotContain("JFF1户", browser.Click("Button3", ("TextBox25", "JFF1")));
+            Assert.EndsWith("/login.aspx", browser.Url);
         }
         finally
         {

@@ -19,6 +19,14 @@ public sealed class Browser
         client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(Root) };
     }
 
+    Browser(HttpClient client) { this.client = client; }
+
+    /// <summary>Another window of this browser: the same cookies and session, a page of its own.</summary>
+    public Browser Window() => new Browser(client);
+
+    /// <summary>Logs out in another window (closewin.aspx ends the session); this window's page stays open.</summary>
+    public void LogOutElsewhere() => Window().Get("closewin.aspx?action=2");
+
     /// <summary>A browser logged in as admin (CHECKCODE is TEST in test.sh).</summary>
     public static Browser Admin(string user = "admin", string password = "admin")
     {

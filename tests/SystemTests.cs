@@ -55,6 +55,13 @@ public class SystemTests
         Assert.Equal(0L, Db.Scalar("select count(*) from logs where departfl=7"));
         Assert.Equal(1L, Db.Scalar("select count(*) from logs where username='xtgl_other'"));
 
+        AddUser("xtgl_log", "l", 2, 7);
+        Db.Execute("insert into logs (username, departfl, logtime) values ('xtgl_kept', 7, '2099-01-01')");
+        browser = Browser.Admin("xtgl_log", "l");
+        browser.Get("module/xtgl/dlrz.aspx");
+        Assert.DoesNotContain("日志已清空！", browser.Click("Button1"));
+        Assert.Equal(1L, Db.Scalar("select count(*) from logs where username='xtgl_kept'"));
+
         var admin = Browser.Admin();
         admin.Get("module/xtgl/dlrz.aspx");
         Assert.Contains("日志已清空！", admin.Click("Button1"));
@@ -67,8 +74,18 @@ public class SystemTests
         Db.Execute("insert into ROLE (ROLEID, ROLENAME) values (31, '权限测试') on duplicate key update ROLENAME='权限测试'");
         Db.Execute("delete from Authority where ROLEID=31");
         Db.Execute("insert into Authority (ROLEID, MODULEID) values (31, 11)");
+        Db.Execute("insert into MODULE (MODULEID, MODULE_NAME, MODULE_FATHERID) values (99, '末尾模块', 0)");
         var browser = Browser.Admin();
-        browser.Get("module/xtgl/qxsz.aspx");
+        try
+        {
+            browser.Get("module/xtgl/qxsz.aspx");
+        }
+        finally
+        {
+            Db.Execute("delete from MODULE where MODULEID=99");
+        }
+        Assert.False(Box(browser.Html, "末尾模块").Groups[2].Success);
+        Assert.True(Box(browser.Html, "系统管理").Groups[2].Success);
         Assert.Contains("演示版功能限制!", browser.Click("Button2"));
         Assert.Contains("演示版功能限制!", browser.Click("Button3"));
         Assert.Contains("function postBackByObject()", browser.Html);
@@ -137,18 +154,39 @@ public class SystemTests
         Assert.Equal("2操作员05收费组", Db.Scalar("select concat(ROLEID, rolename, Depart_id, Depart_name) from `USER` where USERNAME='xtgl_user'"));
         Assert.Contains("该用户账号已经存在，不能重复!", browser.Click("Button1", fields));
 
+        // unclicked, the focused first row is the one edited
+        browser.Get("module/xtgl/yhgl.aspx");
+        browser.Click("Button2");
+        browser.Get("module/xtgl/yhglbj.aspx?zt=2");
+        Assert.Equal(Db.Scalar("select USERNAME from `USER` order by Depart_name limit 1"), browser.Form()["TextBox1"]);
+
         browser.Get("module/xtgl/yhgl.aspx");
         Focus(browser, "xtgl_user");
         Assert.Contains("showModalDialog('yhglbj.aspx?zt=2'", browser.Click("Button2"));
         browser.Get("module/xtgl/yhglbj.aspx?zt=2");
         Assert.Equal("2", browser.Form()["ASPxComboBox1"]);
         Assert.Contains("value=\"xtgl_user\" name=\"TextBox1\" disabled=\"disabled\"", browser.Html);
+        // another window opens another user for editing; this window still saves its own user
+        AddUser("xtgl_other", "o", 1, 0);
+        var other = browser.Window();
+        other.Get("module/xtgl/yhgl.aspx");
+        Focus(other, "xtgl_other");
+        other.Click("Button2");
+        other.Get("module/xtgl/yhglbj.aspx?zt=2");
         Assert.Contains("保存成功！", browser.Click("Button1", ("TextBox1", null), ("TextBox4", "抄表组"), ("ASPxComboBox1", "1")));
         Assert.Equal("1系统管理员05抄表组", Db.Scalar("select concat(ROLEID, rolename, Depart_id, Depart_name) from `USER` where USERNAME='xtgl_user'"));
+        Assert.Equal("o系统组", Db.Scalar("select concat(PASSWORD, Depart_name) from `USER` where USERNAME='xtgl_other'"));
+        Db.Execute("delete from `USER` where USERNAME='xtgl_other'");
 
         browser.Get("module/xtgl/yhgl.aspx");
         Focus(browser, "xtgl_user");
         browser.Click("Button3");
+        Assert.Equal(0L, Db.Scalar("select count(*) from `USER` where USERNAME='xtgl_user'"));
+
+        browser.Get("module/xtgl/yhglbj.aspx?zt=1");
+        browser.LogOutElsewhere();
+        browser.Click("Button1", fields);
+        Assert.EndsWith("/login.aspx", browser.Url);
         Assert.Equal(0L, Db.Scalar("select count(*) from `USER` where USERNAME='xtgl_user'"));
     }
 }

@@ -15,13 +15,13 @@ public partial class module_jbxx_qtpricebj : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        if ((Session["dl"] != "y") || (Session["module_cs"].ToString().IndexOf("cssz.aspx#") == -1))
+        {
+            Response.Redirect("~/login.aspx");
+            return;
+        }
         if (!this.IsPostBack)
         {
-            if ((Session["dl"] != "y") || (Session["module_cs"].ToString().IndexOf("cssz.aspx#") == -1))
-            {
-                Response.Redirect("~/login.aspx");
-                return;
-            }
 
             if (Request.QueryString["zt"].ToString() == "1")
             {

@@ -121,6 +121,7 @@ public partial class module_jfgl_fpbdzf : System.Web.UI.Page
         ASPxGridView1.DataSource = ds;
         ASPxGridView1.DataBind();
         Session["payid_cs"] = ASPxGridView1.GetRowValues(ASPxGridView1.FocusedRowIndex, new string[] { "mpayid" });
+        Session["dy_cs"] = Session["payid_cs"];
         Session["clientsql_cs"] = strSql.ToString();
          
     }

@@ -6,7 +6,12 @@ using System.Web;
 
 public partial class module_jfgl_jfjm : System.Web.UI.Page
 {
-    public static string payid = "";
+    // The payment id of the account looked up on this page, kept with the page between postbacks.
+    public string payid
+    {
+        get { return ViewState["payid"] == null ? "" : ViewState["payid"].ToString(); }
+        set { ViewState["payid"] = value; }
+    }
 
     private static string SqlEscape(string value)
     {
@@ -19,13 +24,13 @@ public partial class module_jfgl_jfjm : System.Web.UI.Page
 
     protected void Page_Load(object sender, System.EventArgs e)
     {
+        if (Session["dl"] != "y" || Session["module_cs"].ToString().IndexOf("ckjf.aspx#") == -1)
+        {
+            Response.Redirect("~/login.aspx");
+            return;
+        }
         if (!IsPostBack)
         {
-            if (Session["dl"] != "y" || Session["module_cs"].ToString().IndexOf("ckjf.aspx#") == -1)
-            {
-                Response.Redirect("~/login.aspx");
-                return;
-            }
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from tscssz");
             System.Data.DataSet ds = DbHelperSQL.Query(strSql.ToString());
@@ -114,7 +119,7 @@ public partial class module_jfgl_jfjm : System.Web.UI.Page
             GridView1.DataBind();
             if (ds.Tables[0].Rows.Count > 0)
             {
-                payid = "j" + System.DateTime.Now.ToString("yyyyMMddhhmmss") + TextBox25.Text;
+                payid = "j" + System.DateTime.Now.ToString("yyyyMMddHHmmss") + TextBox25.Text;
                 TextBox5.Text = ds.Tables[0].Rows[0]["accountname"].ToString();
                 TextBox7.Text = ds.Tables[0].Rows[0]["adress"].ToString();
                 TextBox32.Text = ds.Tables[0].Rows[0]["accountid"].ToString();
@@ -145,6 +150,7 @@ public partial class module_jfgl_jfjm : System.Web.UI.Page
                         decimal sfje = Convert.ToDecimal(ds.Tables[0].Rows[i]["sje"].ToString());
                         decimal zhnjjsyj = Convert.ToDecimal(ds.Tables[0].Rows[i]["sje"].ToString()) + Convert.ToDecimal(ds.Tables[0].Rows[i]["wsje"].ToString()) + Convert.ToDecimal(ds.Tables[0].Rows[i]["qtprice"].ToString()) - Convert.ToDecimal(ds.Tables[0].Rows[i]["jm"].ToString());
                         decimal bl = Convert.ToDecimal(TextBox33.Text);
+                        bczhnjzj = 0;
                         if (ds.Tables[0].Rows[i]["znjlx"].ToString() == "费用X天数X比例")
                         {
                             decimal znjjsyjaa = zhnjjsyj * (decimal)ts * bl;
@@ -203,7 +209,7 @@ public partial class module_jfgl_jfjm : System.Web.UI.Page
             {
             StringBuilder strSqlsc = new StringBuilder();
             strSqlsc.Append("update client set ");
-            strSqlsc.Append("ycf=" + Convert.ToDecimal(TextBox30.Text).ToString());
+            strSqlsc.Append("ycf=ycf+" + Convert.ToDecimal(TextBox11.Text).ToString());
             strSqlsc.Append(" where useraccount='" + SqlEscape(TextBox32.Text) + "'");
 
             DbHelperSQL.ExecuteSql(strSqlsc.ToString());

@@ -172,7 +172,7 @@ public partial class module_jfgl_pljf : System.Web.UI.Page
                 }
             }
             zjzj = zjzj + Convert.ToDecimal(ds.Tables[0].Rows[i]["sje"].ToString()) + Convert.ToDecimal(ds.Tables[0].Rows[i]["wsje"].ToString()) + Convert.ToDecimal(ds.Tables[0].Rows[i]["qtprice"].ToString()) + znjje - Convert.ToDecimal(ds.Tables[0].Rows[i]["jm"].ToString());
-            if (caccountbz > zjzj)
+            if (caccountbz >= zjzj)
             {
                 bcye = caccountbz - zjzj;
                 scye = 0 - zjzj;
@@ -261,7 +261,7 @@ public partial class module_jfgl_pljf : System.Web.UI.Page
             }
             else
             {
-                if (caccountbz > zjzj)
+                if (caccountbz >= zjzj)
                 {
                     StringBuilder strSql = new StringBuilder();
                     strSql.Append("update client set ");

@@ -16,12 +16,9 @@ public partial class module_jfgl_qtsrbj : System.Web.UI.Page
 
     protected void Page_Load(object sender, System.EventArgs e)
     {
-        if (!IsPostBack)
+        if (Session["dl"] != "y" || Session["module_cs"].ToString().IndexOf("qtsr.aspx#") == -1)
         {
-            if (Session["dl"] != "y" || Session["module_cs"].ToString().IndexOf("qtsr.aspx#") == -1)
-            {
-                Response.Redirect("~/login.aspx");
-            }
+            Response.Redirect("~/login.aspx");
         }
     }
     protected void Button2_Click(object sender, EventArgs e)

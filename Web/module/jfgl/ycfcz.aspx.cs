@@ -21,13 +21,9 @@ public partial class module_jfgl_ycfcz : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!IsPostBack)
+        if (Session["dl"] != "y" || Session["module_cs"].ToString().IndexOf("ycsf.aspx#") == -1)
         {
-
-            if (Session["dl"] != "y" || Session["module_cs"].ToString().IndexOf("ycsf.aspx#") == -1)
-            {
-                Response.Redirect("~/login.aspx");
-            }
+            Response.Redirect("~/login.aspx");
         }
     }
     protected void Button2_Click(object sender, EventArgs e)
@@ -89,7 +85,7 @@ public partial class module_jfgl_ycfcz : System.Web.UI.Page
 
             StringBuilder strSql2 = new StringBuilder();
             strSql2.Append("update client set ");
-            strSql2.Append("ycf=" + (Convert.ToDecimal(TextBox23.Text) + Convert.ToDecimal(TextBox21.Text)).ToString("f2"));
+            strSql2.Append("ycf=ycf+" + Convert.ToDecimal(TextBox23.Text).ToString("f2"));
             strSql2.Append(" where useraccount='" + SqlText(TextBox25.Text) + "'");
             DbHelperSQL.ExecuteSql(strSql2.ToString());
 

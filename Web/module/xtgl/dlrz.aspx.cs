@@ -46,6 +46,10 @@ public partial class LoginLogPage : System.Web.UI.Page
         {
             sb.Append("delete logs where departfl=@departfl");
         }
+        else
+        {
+            return;
+        }
         DbHelperSQL.ExecuteSql(sb.ToString(), new SqlParameter("@departfl", Session["departfl"].ToString()));
         Page_Load(sender, e);
         Response.Write(MessageBox.Show("日志已清空！"));       

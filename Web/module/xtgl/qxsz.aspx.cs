@@ -26,7 +26,7 @@ public partial class RolePermissionPage : System.Web.UI.Page
         this.ASPxGridView1.DataBind();
         if (!Page.IsPostBack)
         {
-            Session["role_cs"] = ASPxGridView1.GetRowValues(1, "ROLEID");           
+            Session["role_cs"] = ASPxGridView1.GetRowValues(ASPxGridView1.FocusedRowIndex, "ROLEID");           
             Tree_left.Attributes.Add("onclick", "postBackByObject()");
             Button4.Attributes["onclick"] = "javascript: return confirm('确定要删除吗？');";
             Button5_Click(sender, e);
@@ -57,7 +57,7 @@ public partial class RolePermissionPage : System.Web.UI.Page
         ROLE rolebll = new ROLE();
         rolebll.ROLEID = int.Parse(Session["roleid"].ToString());
         rolebll.GetModel(rolebll.ROLEID);
-        for (int i = 0; i < ds.Tables[0].Rows.Count-1; i++)
+        for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
         {
             MODULE module_bll = new MODULE();
             module_bll.MODULEID = Convert.ToInt32(ds.Tables[0].Rows[i].ItemArray[0]);

@@ -26,7 +26,7 @@ public partial class UserManagementPage : System.Web.UI.Page
         this.ASPxGridView1.DataBind();
         if (!Page.IsPostBack)
         {
-           Session["user_cs"]=ASPxGridView1.GetRowValues(1, "USERNAME");
+           Session["user_cs"]=ASPxGridView1.GetRowValues(ASPxGridView1.FocusedRowIndex, "USERNAME");
            this.Button3.Attributes["onclick"] = "javascript: return confirm('确定要删除吗？');";
         }      
     }

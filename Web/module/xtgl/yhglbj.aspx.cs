@@ -15,13 +15,13 @@ public partial class UserEditPage : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
        
+        if (Session["dl"] != "y" || Session["module_cs"].ToString().IndexOf("yhgl.aspx#") == -1)
+        {               
+            Response.Redirect("~/login.aspx");
+            return;
+        }
         if (!Page.IsPostBack)
         {
-            if (Session["dl"] != "y" || Session["module_cs"].ToString().IndexOf("yhgl.aspx#") == -1)
-            {               
-                Response.Redirect("~/login.aspx");
-                return;
-            }
             StringBuilder sb = new StringBuilder();
             sb.Append("select ROLEID from ROLE order by ROLEID");
             DataSet ds = DbHelperSQL.Query(sb.ToString());
@@ -119,7 +119,7 @@ public partial class UserEditPage : System.Web.UI.Page
                 new SqlParameter("@rolename", ds.Tables[0].Rows[0].ItemArray[0].ToString()),
                 new SqlParameter("@Depart_name", this.TextBox4.Text),
                 new SqlParameter("@Depart_id", this.TextBox3.Text),
-                new SqlParameter("@OLDUSERNAME", Session["user_cs"].ToString()));           
+                new SqlParameter("@OLDUSERNAME", this.TextBox1.Text));           
             this.ClientScript.RegisterStartupScript(this.GetType(), "", "<script>alert('保存成功！'); window.close()</script>");          
         }
     }

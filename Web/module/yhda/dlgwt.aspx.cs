@@ -18,12 +18,9 @@ public partial class module_yhda_dlgwt : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!IsPostBack)
+        if (Session["dl"] != "y" || Session["module_cs"].ToString().IndexOf("khzl.aspx#") == -1)
         {
-            if (Session["dl"] != "y" || Session["module_cs"].ToString().IndexOf("khzl.aspx#") == -1)
-            {
-                Response.Redirect("~/login.aspx");
-            }
+            Response.Redirect("~/login.aspx");
         }
         this.Page.Response.Expires = 0;
     }

@@ -26,117 +26,115 @@ public partial class CustomerRecordEditPage : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
 
+        if (Session["dl"] != "y" || Session["module_cs"].ToString().IndexOf("khzl.aspx#") == -1)
+        {
+            Response.Redirect("~/login.aspx");
+            return;
+        }
         if (!IsPostBack)
         {
-            if (Session["dl"] != "y" || Session["module_cs"].ToString().IndexOf("khzl.aspx#") == -1)
+            StringBuilder swhere = new StringBuilder();
+            swhere.Append("select csmc,cslb from cssz");
+            DataSet dswz = DbHelperSQL.Query(swhere.ToString());
+            DropDownList5.Items.Clear();
+            DropDownList6.Items.Clear();
+            DropDownList7.Items.Clear();
+            for (int i = 0; i < dswz.Tables[0].Rows.Count; i++)
             {
-                Response.Redirect("~/login.aspx");
+                if (dswz.Tables[0].Rows[i].ItemArray[1].ToString() == "区域")
+                {
+                    DropDownList5.Items.Add(dswz.Tables[0].Rows[i]["csmc"].ToString());
+                }
+                if (dswz.Tables[0].Rows[i].ItemArray[1].ToString() == "抄本号")
+                {
+                    DropDownList7.Items.Add(dswz.Tables[0].Rows[i]["csmc"].ToString());
+                }
+                if (dswz.Tables[0].Rows[i].ItemArray[1].ToString() == "抄表员")
+                {
+                    DropDownList6.Items.Add(dswz.Tables[0].Rows[i]["csmc"].ToString());
+                }
+            }
+
+            StringBuilder swherea = new StringBuilder();
+            swherea.Append("select * from rate");
+            DataSet ds = DbHelperSQL.Query(swherea.ToString());
+            DropDownList4.Items.Clear();
+            for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
+            {
+                DropDownList4.Items.Add(ds.Tables[0].Rows[i]["yslx"].ToString());
+            }
+            if (Request.QueryString["zt"].ToString() == "1")
+            {
+                Title = "添加客户资料";
             }
             else
             {
-                StringBuilder swhere = new StringBuilder();
-                swhere.Append("select csmc,cslb from cssz");
-                DataSet dswz = DbHelperSQL.Query(swhere.ToString());
-                DropDownList5.Items.Clear();
-                DropDownList6.Items.Clear();
-                DropDownList7.Items.Clear();
-                for (int i = 0; i < dswz.Tables[0].Rows.Count; i++)
+                Title = "修改客户资料";
+                TextBox5.Enabled = false;
+                StringBuilder swhere1 = new StringBuilder();
+                swhere1.Append("select * from client where useraccount= '" + SqlEscape(Session["useraccount_cs"].ToString()) + "'");
+                DataSet ds1 = DbHelperSQL.Query(swhere1.ToString());
+                TextBox5.Text = ds1.Tables[0].Rows[0]["useraccount"].ToString();
+                TextBox6.Text = ds1.Tables[0].Rows[0]["username"].ToString();
+                TextBox7.Text = ds1.Tables[0].Rows[0]["rks"].ToString();
+                TextBox8.Text = ds1.Tables[0].Rows[0]["tel"].ToString();
+                TextBox9.Text = ds1.Tables[0].Rows[0]["address"].ToString();
+                DropDownList4.SelectedIndex = DropDownList4.Items.IndexOf(DropDownList4.Items.FindByText(ds1.Tables[0].Rows[0]["typeid"].ToString()));
+                DropDownList5.SelectedIndex = DropDownList5.Items.IndexOf(DropDownList5.Items.FindByText(ds1.Tables[0].Rows[0]["areaid"].ToString()));
+                DropDownList6.SelectedIndex = DropDownList6.Items.IndexOf(DropDownList6.Items.FindByText(ds1.Tables[0].Rows[0]["readoperid"].ToString()));
+                DropDownList7.SelectedIndex = DropDownList7.Items.IndexOf(DropDownList7.Items.FindByText(ds1.Tables[0].Rows[0]["cbh"].ToString()));
+                DropDownList9.SelectedIndex = DropDownList9.Items.IndexOf(DropDownList9.Items.FindByText(ds1.Tables[0].Rows[0]["jtlx"].ToString()));
+                TextBox10.Text = ds1.Tables[0].Rows[0]["yh"].ToString();
+                TextBox21.Text = ds1.Tables[0].Rows[0]["sbkj"].ToString();
+                TextBox22.Text = ds1.Tables[0].Rows[0]["jbr"].ToString();
+                TextBox23.Text = ds1.Tables[0].Rows[0]["fzr"].ToString();
+                TextBox11.Text = ds1.Tables[0].Rows[0]["bz"].ToString();
+                if (ds1.Tables[0].Rows[0]["jhrq"].ToString() != "")
                 {
-                    if (dswz.Tables[0].Rows[i].ItemArray[1].ToString() == "区域")
-                    {
-                        DropDownList5.Items.Add(dswz.Tables[0].Rows[i]["csmc"].ToString());
-                    }
-                    if (dswz.Tables[0].Rows[i].ItemArray[1].ToString() == "抄本号")
-                    {
-                        DropDownList7.Items.Add(dswz.Tables[0].Rows[i]["csmc"].ToString());
-                    }
-                    if (dswz.Tables[0].Rows[i].ItemArray[1].ToString() == "抄表员")
-                    {
-                        DropDownList6.Items.Add(dswz.Tables[0].Rows[i]["csmc"].ToString());
-                    }
+                    ASPxDateEdit1.Date = Convert.ToDateTime(ds1.Tables[0].Rows[0]["jhrq"].ToString());
                 }
+                if (ds1.Tables[0].Rows[0]["qyrq"].ToString() != "")
+                {
+                    ASPxDateEdit2.Date = Convert.ToDateTime(ds1.Tables[0].Rows[0]["qyrq"].ToString());
+                }
+                if (ds1.Tables[0].Rows[0]["zl1"].ToString() == "√")
+                {
+                    CheckBox5.Checked = true;
+                }
+                if (ds1.Tables[0].Rows[0]["zl2"].ToString() == "√")
+                {
+                    CheckBox6.Checked = true;
+                }
+                if (ds1.Tables[0].Rows[0]["zl3"].ToString() == "√")
+                {
+                    CheckBox7.Checked = true;
+                }
+                if (ds1.Tables[0].Rows[0]["sfpk"].ToString() == "√")
+                {
+                    CheckBox9.Checked = true;
+                }
+                if (ds1.Tables[0].Rows[0]["sfycsf"].ToString() == "√")
+                {
+                    CheckBox10.Checked = true;
+                }
+                if (ds1.Tables[0].Rows[0]["xcc"].ToString() == "1")
+                {
+                    CheckBox8.Checked = true;
+                }
+                if (ds1.Tables[0].Rows[0]["gxfl"].ToString() == "启用")
+                {
+                    CheckBox4.Checked = true;
+                }
+                TextBox12.Text = ds1.Tables[0].Rows[0]["unitprice1"].ToString();
+                TextBox13.Text = ds1.Tables[0].Rows[0]["hightnum"].ToString();
+                TextBox14.Text = ds1.Tables[0].Rows[0]["unitprice2"].ToString();
+                TextBox15.Text = ds1.Tables[0].Rows[0]["highnum1"].ToString();
+                TextBox17.Text = ds1.Tables[0].Rows[0]["unitprice3"].ToString();
+                TextBox19.Text = ds1.Tables[0].Rows[0]["wsunitprice"].ToString();
+                DropDownList8.SelectedIndex = DropDownList8.Items.IndexOf(DropDownList8.Items.FindByText(ds1.Tables[0].Rows[0]["znjlx"].ToString()));
 
-                StringBuilder swherea = new StringBuilder();
-                swherea.Append("select * from rate");
-                DataSet ds = DbHelperSQL.Query(swherea.ToString());
-                DropDownList4.Items.Clear();
-                for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
-                {
-                    DropDownList4.Items.Add(ds.Tables[0].Rows[i]["yslx"].ToString());
-                }
-                if (Request.QueryString["zt"].ToString() == "1")
-                {
-                    Title = "添加客户资料";
-                }
-                else
-                {
-                    Title = "修改客户资料";
-                    TextBox5.Enabled = false;
-                    StringBuilder swhere1 = new StringBuilder();
-                    swhere1.Append("select * from client where useraccount= '" + SqlEscape(Session["useraccount_cs"].ToString()) + "'");
-                    DataSet ds1 = DbHelperSQL.Query(swhere1.ToString());
-                    TextBox5.Text = ds1.Tables[0].Rows[0]["useraccount"].ToString();
-                    TextBox6.Text = ds1.Tables[0].Rows[0]["username"].ToString();
-                    TextBox7.Text = ds1.Tables[0].Rows[0]["rks"].ToString();
-                    TextBox8.Text = ds1.Tables[0].Rows[0]["tel"].ToString();
-                    TextBox9.Text = ds1.Tables[0].Rows[0]["address"].ToString();
-                    DropDownList4.SelectedIndex = DropDownList4.Items.IndexOf(DropDownList4.Items.FindByText(ds1.Tables[0].Rows[0]["typeid"].ToString()));
-                    DropDownList5.SelectedIndex = DropDownList5.Items.IndexOf(DropDownList5.Items.FindByText(ds1.Tables[0].Rows[0]["areaid"].ToString()));
-                    DropDownList6.SelectedIndex = DropDownList6.Items.IndexOf(DropDownList6.Items.FindByText(ds1.Tables[0].Rows[0]["readoperid"].ToString()));
-                    DropDownList7.SelectedIndex = DropDownList7.Items.IndexOf(DropDownList7.Items.FindByText(ds1.Tables[0].Rows[0]["cbh"].ToString()));
-                    DropDownList9.SelectedIndex = DropDownList9.Items.IndexOf(DropDownList9.Items.FindByText(ds1.Tables[0].Rows[0]["jtlx"].ToString()));
-                    TextBox10.Text = ds1.Tables[0].Rows[0]["yh"].ToString();
-                    TextBox21.Text = ds1.Tables[0].Rows[0]["sbkj"].ToString();
-                    TextBox22.Text = ds1.Tables[0].Rows[0]["jbr"].ToString();
-                    TextBox23.Text = ds1.Tables[0].Rows[0]["fzr"].ToString();
-                    TextBox11.Text = ds1.Tables[0].Rows[0]["bz"].ToString();
-                    if (ds1.Tables[0].Rows[0]["jhrq"].ToString() != "")
-                    {
-                        ASPxDateEdit1.Date = Convert.ToDateTime(ds1.Tables[0].Rows[0]["jhrq"].ToString());
-                    }
-                    if (ds1.Tables[0].Rows[0]["qyrq"].ToString() != "")
-                    {
-                        ASPxDateEdit2.Date = Convert.ToDateTime(ds1.Tables[0].Rows[0]["qyrq"].ToString());
-                    }
-                    if (ds1.Tables[0].Rows[0]["zl1"].ToString() == "√")
-                    {
-                        CheckBox5.Checked = true;
-                    }
-                    if (ds1.Tables[0].Rows[0]["zl2"].ToString() == "√")
-                    {
-                        CheckBox6.Checked = true;
-                    }
-                    if (ds1.Tables[0].Rows[0]["zl3"].ToString() == "√")
-                    {
-                        CheckBox7.Checked = true;
-                    }
-                    if (ds1.Tables[0].Rows[0]["sfpk"].ToString() == "√")
-                    {
-                        CheckBox9.Checked = true;
-                    }
-                    if (ds1.Tables[0].Rows[0]["sfycsf"].ToString() == "√")
-                    {
-                        CheckBox10.Checked = true;
-                    }
-                    if (ds1.Tables[0].Rows[0]["xcc"].ToString() == "1")
-                    {
-                        CheckBox8.Checked = true;
-                    }
-                    if (ds1.Tables[0].Rows[0]["gxfl"].ToString() == "启用")
-                    {
-                        CheckBox4.Checked = true;
-                    }
-                    TextBox12.Text = ds1.Tables[0].Rows[0]["unitprice1"].ToString();
-                    TextBox13.Text = ds1.Tables[0].Rows[0]["hightnum"].ToString();
-                    TextBox14.Text = ds1.Tables[0].Rows[0]["unitprice2"].ToString();
-                    TextBox15.Text = ds1.Tables[0].Rows[0]["highnum1"].ToString();
-                    TextBox17.Text = ds1.Tables[0].Rows[0]["unitprice3"].ToString();
-                    TextBox19.Text = ds1.Tables[0].Rows[0]["wsunitprice"].ToString();
-                    DropDownList8.SelectedIndex = DropDownList8.Items.IndexOf(DropDownList8.Items.FindByText(ds1.Tables[0].Rows[0]["znjlx"].ToString()));
-
-                }
-                this.Page.Response.Expires = 0;
             }
+            this.Page.Response.Expires = 0;
         }
 
         if (Request.QueryString["zt"].ToString() == "1")
@@ -464,7 +462,7 @@ public partial class CustomerRecordEditPage : System.Web.UI.Page
 
                 }
                 strSql.Append("znjlx='" + SqlEscape(DropDownList8.Text) + "'");
-                strSql.Append(" where useraccount='" + SqlEscape(Session["useraccount_cs"].ToString()) + "'");
+                strSql.Append(" where useraccount='" + SqlEscape(TextBox5.Text) + "'");
                 DbHelperSQL.ExecuteSql(strSql.ToString());
                 ClientScript.RegisterStartupScript(this.GetType(), "", "<script>alert('保存成功！'); window.close()</script>");
             }

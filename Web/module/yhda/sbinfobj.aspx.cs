@@ -22,14 +22,13 @@ public partial class module_yhda_sbinfobj : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
 	{
+		if (Session["dl"] != "y" || Session["module_cs"].ToString().IndexOf("khzl.aspx#") == -1)
+		{
+			Response.Redirect("~/login.aspx");
+			return;
+		}
 		if(!IsPostBack)
 		{
-			// Checked only on the first request. Postbacks are not checked again.
-			if (Session["dl"] != "y" || Session["module_cs"].ToString().IndexOf("khzl.aspx#") == -1)
-			{
-				Response.Redirect("~/login.aspx");
-				return;
-			}
 			StringBuilder strSql = new StringBuilder();
 			strSql.Append("select * from rate");
             DataSet ds = DbHelperSQL.Query(strSql.ToString());
@@ -70,8 +69,9 @@ public partial class module_yhda_sbinfobj : System.Web.UI.Page
                 TextBox22.Text = ds2.Tables[0].Rows[0]["ysdl"].ToString();
                 TextBox23.Text = ds2.Tables[0].Rows[0]["zdysl"].ToString();
                 TextBox11.Text = ds2.Tables[0].Rows[0]["zdlc"].ToString();
-				// Convert.ToDateTime uses the server culture, and an empty or null jdrq throws.
-				ASPxDateEdit1.Date=Convert.ToDateTime(ds2.Tables[0].Rows[0]["jdrq"].ToString());
+				// Convert.ToDateTime uses the server culture. An empty jdrq leaves the date empty.
+				if (ds2.Tables[0].Rows[0]["jdrq"].ToString() != "")
+					ASPxDateEdit1.Date=Convert.ToDateTime(ds2.Tables[0].Rows[0]["jdrq"].ToString());
 			}
 			Response.Expires=0;			
         }
@@ -190,8 +190,8 @@ public partial class module_yhda_sbinfobj : System.Web.UI.Page
 			else
 				strSql.Append("zdlc="+SqlNumber(TextBox11.Text)+",");
 			strSql.Append("jdrq='"+SqlText(ASPxDateEdit1.Text)+"'");
-			// The update targets the meter selected in the session, not the id shown in TextBox5.
-			strSql.Append(" where sbinfoid='"+SqlText(Session["sbinfoid_cs"].ToString())+"'");
+			// The update targets the meter this page shows in TextBox5, not the one now selected in the session.
+			strSql.Append(" where sbinfoid='"+SqlText(TextBox5.Text)+"'");
             DbHelperSQL.ExecuteSql(strSql.ToString());
             ClientScript.RegisterStartupScript(GetType(), "", "<script>alert('保存成功！'); window.close()</script>");
         }

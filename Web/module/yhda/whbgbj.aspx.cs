@@ -20,36 +20,38 @@ public partial class module_yhda_whbgbj : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
 
+        if (Session["dl"] != "y" || Session["module_cs"].ToString().IndexOf("whbg.aspx#") == -1)
+        {
+            Response.Redirect("~/login.aspx");
+            return;
+        }
         if (!IsPostBack)
         {
-            if (Session["dl"] != "y" || Session["module_cs"].ToString().IndexOf("whbg.aspx#") == -1)
+            if (Request.QueryString["zt"].ToString() == "1")
             {
-                Response.Redirect("~/login.aspx");
+                Title = "添加维护及变更记录";
             }
             else
             {
-                if (Request.QueryString["zt"].ToString() == "1")
-                {
-                    Title = "添加维护及变更记录";
-                }
-                else
-                {
-                    Title = "修改维护及变更记录";
-                    TextBox5.Enabled = false;
-                    StringBuilder swhere = new StringBuilder();
-                    swhere.Append("select * from whbg where id1= '" + SqlEscape(Session["id1_cs"].ToString()) + "'");
+                Title = "修改维护及变更记录";
+                TextBox5.Enabled = false;
+                ViewState["id1_cs"] = Session["id1_cs"];
+                StringBuilder swhere = new StringBuilder();
+                swhere.Append("select * from whbg where id1= '" + SqlEscape(Session["id1_cs"].ToString()) + "'");
 
-                    DataSet ds = DbHelperSQL.Query(swhere.ToString());
+                DataSet ds = DbHelperSQL.Query(swhere.ToString());
 
-                    TextBox5.Text = ds.Tables[0].Rows[0]["wuseraccount"].ToString();
-                    TextBox8.Text = ds.Tables[0].Rows[0]["gsjbr"].ToString();
-                    ASPxMemo1.Text = ds.Tables[0].Rows[0]["sy"].ToString();
+                TextBox5.Text = ds.Tables[0].Rows[0]["wuseraccount"].ToString();
+                TextBox8.Text = ds.Tables[0].Rows[0]["gsjbr"].ToString();
+                ASPxMemo1.Text = ds.Tables[0].Rows[0]["sy"].ToString();
+                if (ds.Tables[0].Rows[0]["sj"].ToString() != "")
+                {
                     ASPxDateEdit1.Date = Convert.ToDateTime(ds.Tables[0].Rows[0]["sj"].ToString());
-
-
                 }
-                this.Page.Response.Expires = 0;
+
+
             }
+            this.Page.Response.Expires = 0;
         }
 
         if (Request.QueryString["zt"].ToString() == "1")
@@ -109,7 +111,7 @@ public partial class module_yhda_whbgbj : System.Web.UI.Page
             strSql.Append("sy='" + SqlEscape(ASPxMemo1.Text) + "',");
             strSql.Append("gsjbr='" + SqlEscape(TextBox8.Text) + "',");
             strSql.Append("sj='" + SqlEscape(ASPxDateEdit1.Text) + "'");
-            strSql.Append(" where id1='" + SqlEscape(Session["id1_cs"].ToString()) + "'");
+            strSql.Append(" where id1='" + SqlEscape(ViewState["id1_cs"].ToString()) + "'");
             DbHelperSQL.ExecuteSql(strSql.ToString());
             ClientScript.RegisterStartupScript(this.GetType(), "", "<script>alert('保存成功！'); window.close()</script>");
         }
