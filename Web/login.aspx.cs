@@ -71,7 +71,7 @@ public partial class login : System.Web.UI.Page
                     strSql1.Append(")");
                     strSql1.Append(" values (");
                     strSql1.Append("'" + SqlText(TextBox1.Text) + "',");
-                    strSql1.Append("'" + usmodel.DEPARTNAME + "',");
+                    strSql1.Append("@departname,");
                     strSql1.Append("'登陆系统',");
                     strSql1.Append("'" + usmodel.DEPARTID + "',");
                     strSql1.Append("'" + usmodel.DEPARTJB + "',");
@@ -79,7 +79,7 @@ public partial class login : System.Web.UI.Page
                     strSql1.Append("'" + DateTime.Now.ToLocalTime().ToString() + "'");
                     strSql1.Append(")");
                     strSql1.Append(";select @@IDENTITY");
-                    DbHelperSQL.GetSingle(strSql1.ToString());//执行sql语句
+                    DbHelperSQL.GetSingle(strSql1.ToString(), new SqlParameter("@departname", usmodel.DEPARTNAME));//执行sql语句
 
 
                     Response.Redirect("default.aspx");

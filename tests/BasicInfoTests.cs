@@ -42,9 +42,17 @@ public class BasicInfoTests
 
         browser.Get("module/jbxx/gsrybj.aspx?zt=2");
         Assert.Contains("value=\"13800000000\"", browser.Html);
+        // another window opens another staff member for editing; this window still saves its own
+        var other = browser.Window();
+        other.Get("module/jbxx/gsryxx.aspx");
+        other.Click("Button1", ("cx", "RadioButton1"), ("TextBox1", "BI员工乙"));
+        Focus(other, "ASPxGridView1", "BI员工乙");
+        other.Click("Button2");
+        other.Get("module/jbxx/gsrybj.aspx?zt=2");
         Assert.Contains("姓名不能空!", browser.Click("Button1", ("TextBox5", "")));
         Assert.Contains("保存成功", browser.Click("Button1", ("TextBox5", "BI员工甲"), ("TextBox10", "13900000000"), ("DropDownList1", "男")));
         Assert.Equal("13900000000|男|人民路2号", Db.Scalar("select concat(tel, '|', sex, '|', address) from gsryxx where name='BI员工甲'"));
+        Assert.Equal(1L, Db.Scalar("select count(*) from gsryxx where name='BI员工乙'"));
 
         browser.Get("module/jbxx/gsryxx.aspx");
         browser.Click("Button1", ("cx", "RadioButton1"), ("TextBox1", "BI员工"));
@@ -53,6 +61,12 @@ public class BasicInfoTests
         Assert.DoesNotContain("BI员工乙", browser.Html);
         Assert.Equal(0L, Db.Scalar("select count(*) from gsryxx where name='BI员工乙'"));
         Assert.Equal(1L, Db.Scalar("select count(*) from gsryxx where name='BI员工甲'"));
+
+        browser.Get("module/jbxx/gsrybj.aspx?zt=1");
+        browser.LogOutElsewhere();
+        browser.Click("Button1", ("TextBox5", "BI员工丙"));
+        Assert.EndsWith("/login.aspx", browser.Url);
+        Assert.Equal(0L, Db.Scalar("select count(*) from gsryxx where name='BI员工丙'"));
     }
 
     [Fact]
@@ -160,12 +174,24 @@ public class BasicInfoTests
             Assert.Contains("qtpricebj.aspx?zt=2", browser.Click("Button21"));
             browser.Get("module/jbxx/qtpricebj.aspx?zt=2");
             Assert.Contains("<option selected=\"selected\" value=\"水费*比例\">", browser.Html);
+            // another window opens another fee for editing; this window still saves its own
+            Db.Execute("insert into qtprice (qtname, qtprice, qtlx, qy) values ('BI检测费', 2, '固定', '启用')");
+            var other = browser.Window();
+            other.Get("module/jbxx/cssz.aspx");
+            other.PostBack("Button23", "");
+            Focus(other, "ASPxGridView3", "BI检测费");
+            other.Click("Button21");
+            other.Get("module/jbxx/qtpricebj.aspx?zt=2");
             Assert.Contains("所有项目不能空!", browser.Click("Button1", ("TextBox25", null), ("TextBox29", "")));
             // the disabled name box is not posted, as in a browser
             Assert.Contains("保存成功", browser.Click("Button1", ("TextBox25", null), ("TextBox29", "0.8"), ("DropDownList2", "水量*比例"), ("DropDownList3", "启用")));
             Assert.Equal("0.8000|水量*比例|启用", Db.Scalar("select concat_ws('|', qtprice, qtlx, qy) from qtprice where qtname='BI排污费'"));
+            Assert.Equal("2.0000|固定|启用", Db.Scalar("select concat_ws('|', qtprice, qtlx, qy) from qtprice where qtname='BI检测费'"));
+            Db.Execute("delete from qtprice where qtname='BI检测费'");
 
             browser.Get("module/jbxx/cssz.aspx");
+            browser.PostBack("Button23", "");
+            Focus(browser, "ASPxGridView3", "BI排污费");
             browser.Click("Button22");
             Assert.DoesNotContain("BI排污费", browser.Html);
             Assert.Equal(0L, Db.Scalar("select count(*) from qtprice where qtname='BI排污费'"));
@@ -178,7 +204,7 @@ public class BasicInfoTests
         }
         finally
         {
-            Db.Execute("delete from qtprice where qtname='BI排污费'");
+            Db.Execute("delete from qtprice where qtname in ('BI排污费', 'BI检测费')");
         }
     }
 }

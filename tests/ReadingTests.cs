@@ -42,9 +42,12 @@ public class ReadingTests
                 ("CBA1", "普通类型", 4, "", 0, "125", 70, 25),               // 10*2 + 10*3 + 5*4
                 ("CBA2", "居民生活用水合表用户", 4, "", 0, "125", 55, 25),   // 25 * (2 + 0.2)
                 ("CBA3", "以人为单位的集体用户", 4, "", 0, "125", 63, 25),   // 4*3 = 12 units at 2, 13 at 3
-                ("CBA4", "以户为单位的居民用户", 2, "", 0, "125", 82, 25),   // thresholds 4 and 14: 4*2 + 10*3 + 11*4
+                ("CBA4", "以户为单位的居民用户", 6, "", 0, "125", 59, 25),   // thresholds 16 and 26: 16*2 + 9*3
                 ("CBA5", "普通类型", 4, "", 5, "103", 10, 5),                // minimum 5 billed for 3
                 ("CBA6", "以户为单位的居民用户", 4, "√", 0, "125", 60, 20),  // 5 free units: 70 - 5*2, 25 - 5*1
+                ("CBA8", "普通类型", 4, "", 0, "100", 0, 0),                 // nothing used
+                ("CBA9", "以户为单位的居民用户", 4, "", 0, "100", 0, 0),
+                ("CBAA", "居民生活用水合表用户", 4, "", 0, "100", 0, 0),
             };
             foreach (var c in cases)
             {
@@ -69,7 +72,7 @@ public class ReadingTests
                 Assert.Equal(c.Wsje, Data("wsje", "d203005" + c.Account + "M"));
             }
             Assert.Equal("10.00 10.00 5.00", Db.Scalar("select concat_ws(' ', ysl1, ysl2, ysl3) from data where rid='d203005CBA1M'"));
-            Assert.Equal(14m, Data("highnum1", "d203005CBA4M"));
+            Assert.Equal(26m, Data("highnum1", "d203005CBA4M"));
             Assert.Equal(5m, Data("ysl", "d203005CBA5M"));
             Read(browser, "CBA7", "125");
             Assert.Equal(45m, Data("sje", "d203005CBA7M"));  // own prices: 10*1 + 10*2 + 5*3
@@ -124,10 +127,31 @@ public class ReadingTests
             browser.PostBack("ASPxGridView1", "Select$0");
             Assert.Contains("cblrbj.aspx?zt=2", browser.Click("Button3"));
             Assert.Contains("value=\"110\"", browser.Get("module/cblr/cblrbj.aspx?zt=2"));
+            // a reduction that is no number stops the recalculation: the reading and its fee stay
+            Assert.NotNull(Record.Exception(() => browser.Click("Button1", ("TextBox23", "125"), ("TextBox11", "五元"))));
+            Assert.Equal(20m, Data("sje", "d203005CBC1M"));
+            Assert.Equal(1L, Count("select count(*) from qtdata where qrid='d203005CBC1M'"));
+            browser.Get("module/cblr/cblrbj.aspx?zt=2");
+            // another window opens another reading for editing; this window still saves its own
+            Client("CBC2", "普通类型");
+            Meter("CBC2", "CBC类");
+            Read(browser.Window(), "CBC2", "105");
+            var other = browser.Window();
+            other.Get("module/cblr/cblr.aspx");
+            other.Click("Button1", ("TextBox1", "2030"), ("DropDownList1", "05"));
+            other.PostBack("ASPxGridView1", "Select$1");
+            other.Click("Button3");
+            Assert.Contains("value=\"105\"", other.Get("module/cblr/cblrbj.aspx?zt=2"));
             Assert.Contains("window.close()", browser.Click("Button1", ("TextBox23", "125")));
             Assert.Equal(1L, Count("select count(*) from data where rid='d203005CBC1M'"));
             Assert.Equal(70m, Data("sje", "d203005CBC1M"));
             Assert.Equal(1L, Count("select count(*) from qtdata where qrid='d203005CBC1M'"));
+            Assert.Equal(10m, Data("sje", "d203005CBC2M"));
+
+            other.LogOutElsewhere();
+            other.Click("Button1", ("TextBox23", "130"));
+            Assert.EndsWith("/login.aspx", other.Url);
+            Assert.Equal(10m, Data("sje", "d203005CBC2M"));
         }
         finally { Cleanup("CBC"); }
     }
@@ -139,7 +163,7 @@ public class ReadingTests
         try
         {
             Rate("CBD类");
-            foreach (var account in new[] { "CBD1", "CBD2", "CBD3", "CBD4" })
+            foreach (var account in new[] { "CBD1", "CBD2", "CBD3", "CBD4", "CBD5" })
             {
                 Client(account, "普通类型");
                 Meter(account, "CBD类", account == "CBD4" ? "定量" : "正常");
@@ -150,10 +174,18 @@ public class ReadingTests
             Assert.Contains(">CBD1M<", browser.Get("module/cblr/pllrbj.aspx?zt=1"));
             Assert.Contains(">CBD2M<", browser.Click("Button1", ("TextBox23", "125")));
             Assert.Contains(">CBD3M<", browser.Click("Button5"));
-            Assert.Contains("批量录入完毕!", browser.Click("Button1", ("TextBox23", "110")));
+            Assert.Contains(">CBD5M<", browser.Click("Button1", ("TextBox23", "110")));
+            Assert.Contains("批量录入完毕!", browser.Click("Button1", ("TextBox23", "100")));
             Assert.Equal(70m, Data("sje", "d203206CBD1M"));
             Assert.Equal(20m, Data("sje", "d203206CBD3M"));
+            Assert.Equal(0m, Data("sje", "d203206CBD5M"));
             Assert.Equal(0L, Count("select count(*) from data where accountid in ('CBD2', 'CBD4')"));
+
+            browser.Get("module/cblr/pllrbj.aspx?zt=1");
+            browser.LogOutElsewhere();
+            browser.Click("Button1", ("TextBox23", "130"));
+            Assert.EndsWith("/login.aspx", browser.Url);
+            Assert.Equal(70m, Data("sje", "d203206CBD1M"));
         }
         finally { Cleanup("CBD"); }
     }
@@ -173,11 +205,26 @@ public class ReadingTests
             browser.Get("module/cblr/pllr.aspx");
             Assert.Contains("dllr.aspx", browser.Click("Button2", ("TextBox1", "2033"), ("DropDownList1", "07")));
             browser.Get("module/cblr/dllr.aspx");
+            // a fixed meter of no quantity is added, and another operator opens the batch for another month
+            Client("CBE3", "普通类型");
+            Meter("CBE3", "CBE类", "定量");
+            var operator2 = Browser.Admin();
+            operator2.Get("module/cblr/pllr.aspx");
+            operator2.Click("Button2", ("TextBox1", "2034"), ("DropDownList1", "08"));
+            operator2.Get("module/cblr/dllr.aspx");
             Assert.Contains("抄表完成!", browser.Click("Button1"));
             Assert.Equal(125m, Data("endnum", "d203307CBE1M"));
             Assert.Equal(70m, Data("sje", "d203307CBE1M"));
             Assert.Equal(125L, Count("select defaultnum from sbinfo where sbinfoid='CBE1M'"));
-            Assert.Equal(0L, Count("select count(*) from data where accountid='CBE2'"));
+            Assert.Equal(0L, Count("select count(*) from data where accountid in ('CBE2', 'CBE3')"));
+            Assert.Contains("抄表完成!", operator2.Click("Button1"));
+            Assert.Equal(0m, Data("sje", "d203408CBE3M"));
+
+            operator2.Get("module/cblr/dllr.aspx");
+            operator2.LogOutElsewhere();
+            operator2.Click("Button1");
+            Assert.EndsWith("/login.aspx", operator2.Url);
+            Assert.Equal(2L, Count("select count(*) from data where accountid='CBE1'"));
         }
         finally { Cleanup("CBE"); }
     }

@@ -45,8 +45,15 @@ public class ServiceRequestTests
             Assert.Contains("window.showModalDialog('bzwxbj.aspx?zt=2'", browser.Click("Button2"));
             Assert.Contains("value=\"人民路2号\"", browser.Get("module/bzwx/bzwxbj.aspx?zt=2"));
             Assert.Contains("<option selected=\"selected\" value=\"二区\">", browser.Html);
+            // another window opens the other request for editing; this window still saves its own
+            var other = browser.Window();
+            other.Get("module/bzwx/bzwx.aspx");
+            other.Click("Button1", may.Append(("TextBox1", "乙")).Append(("cx", "RadioButton1")).ToArray());
+            other.Click("Button2", may);
+            Assert.Contains("新装水表", other.Get("module/bzwx/bzwxbj.aspx?zt=2"));
             Assert.Contains("保存成功！", browser.Click("Button1", ("TextBox12", "李四"), ("DropDownList3", "处理中")));
             Assert.Equal("李四|处理中|人民路2号", Db.Scalar("select concat_ws('|', fzr, jgqk, sqaddress) from bzwx where id=@p0", id));
+            Assert.Equal("bzwx乙|", Db.Scalar("select concat_ws('|', sqname, fzr) from bzwx where sqyy='新装水表'"));
 
             browser.Get("module/bzwx/bzwx.aspx");
             Search();
@@ -54,6 +61,12 @@ public class ServiceRequestTests
             browser.Click("Button11", may);
             Assert.Equal(0L, Db.Scalar("select count(*) from bzwx where sqname like 'bzwx%'"));
             Assert.Contains("请选择要删除的记录！", browser.Click("Button11", may));
+
+            browser.Get("module/bzwx/bzwxbj.aspx?zt=1");
+            browser.LogOutElsewhere();
+            browser.Click("Button1", ("TextBox5", "bzwx丙"), ("ASPxDateEdit1", "2041-05-08"));
+            Assert.EndsWith("/login.aspx", browser.Url);
+            Assert.Equal(0L, Db.Scalar("select count(*) from bzwx where sqname like 'bzwx%'"));
         }
         finally
         {

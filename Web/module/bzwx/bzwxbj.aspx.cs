@@ -14,55 +14,54 @@ public partial class ServiceRequestEditPage : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (Session["dl"] != "y" || Session["module_cs"].ToString().IndexOf("bzwx.aspx#") == -1)
+        {
+            Response.Redirect("~/login.aspx");
+            return;
+        }
         if (!IsPostBack)
         {
-            if (Session["dl"] != "y" || Session["module_cs"].ToString().IndexOf("bzwx.aspx#") == -1)
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("select csmc,cslb from cssz");
+            DataSet ds = DbHelperSQL.Query(strSql.ToString());
+
+            DropDownList1.Items.Clear();
+            for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
-                Response.Redirect("~/login.aspx");
+                if (ds.Tables[0].Rows[i].ItemArray[1].ToString() == "区域")
+                    DropDownList1.Items.Add(ds.Tables[0].Rows[i]["csmc"].ToString());
+            }
+
+            if (Request.QueryString["zt"].ToString() == "1")
+            {
+                this.Title = "添加报装维修资料";
             }
             else
             {
-                StringBuilder strSql = new StringBuilder();
-                strSql.Append("select csmc,cslb from cssz");
-                DataSet ds = DbHelperSQL.Query(strSql.ToString());
+                this.Title = "修改报装维修资料";
+                ViewState["bid_cs"] = Session["bid_cs"];
 
-                DropDownList1.Items.Clear();
-                for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
-                {
-                    if (ds.Tables[0].Rows[i].ItemArray[1].ToString() == "区域")
-                        DropDownList1.Items.Add(ds.Tables[0].Rows[i]["csmc"].ToString());
-                }
+                StringBuilder strSql1 = new StringBuilder();
+                strSql1.Append("select * from bzwx where id= '" + SqlText(Session["bid_cs"].ToString()) + "'");
+                DataSet ds1 = DbHelperSQL.Query(strSql1.ToString());
 
-                if (Request.QueryString["zt"].ToString() == "1")
-                {
-                    this.Title = "添加报装维修资料";
-                }
-                else
-                {
-                    this.Title = "修改报装维修资料";
-
-                    StringBuilder strSql1 = new StringBuilder();
-                    strSql1.Append("select * from bzwx where id= '" + SqlText(Session["bid_cs"].ToString()) + "'");
-                    DataSet ds1 = DbHelperSQL.Query(strSql1.ToString());
-
-                    TextBox5.Text = ds1.Tables[0].Rows[0]["sqname"].ToString();
-                    TextBox9.Text = ds1.Tables[0].Rows[0]["lxr"].ToString();
-                    TextBox10.Text = ds1.Tables[0].Rows[0]["tel"].ToString();
-                    TextBox8.Text = ds1.Tables[0].Rows[0]["email"].ToString();
-                    TextBox11.Text = ds1.Tables[0].Rows[0]["sqaddress"].ToString();
-                    DropDownList1.SelectedIndex = DropDownList1.Items.IndexOf(DropDownList1.Items.FindByText(ds1.Tables[0].Rows[0]["sqarea"].ToString()));
-                    DropDownList2.SelectedIndex = DropDownList2.Items.IndexOf(DropDownList2.Items.FindByText(ds1.Tables[0].Rows[0]["sqlb"].ToString()));
-                    if (ds1.Tables[0].Rows[0]["sqsj"].ToString() != "")
-                        ASPxDateEdit1.Date = Convert.ToDateTime(ds1.Tables[0].Rows[0]["sqsj"].ToString());
-                    ASPxMemo2.Text = ds1.Tables[0].Rows[0]["sqyy"].ToString();
-                    TextBox12.Text = ds1.Tables[0].Rows[0]["fzr"].ToString();
-                    if (ds1.Tables[0].Rows[0]["jgsj"].ToString() != "")
-                        ASPxDateEdit2.Date = Convert.ToDateTime(ds1.Tables[0].Rows[0]["jgsj"].ToString());
-                    DropDownList3.SelectedIndex = DropDownList3.Items.IndexOf(DropDownList3.Items.FindByText(ds1.Tables[0].Rows[0]["jgqk"].ToString()));
-                    ASPxMemo1.Text = ds1.Tables[0].Rows[0]["jgxj"].ToString();
-                }
-                this.Response.Expires = 0;
+                TextBox5.Text = ds1.Tables[0].Rows[0]["sqname"].ToString();
+                TextBox9.Text = ds1.Tables[0].Rows[0]["lxr"].ToString();
+                TextBox10.Text = ds1.Tables[0].Rows[0]["tel"].ToString();
+                TextBox8.Text = ds1.Tables[0].Rows[0]["email"].ToString();
+                TextBox11.Text = ds1.Tables[0].Rows[0]["sqaddress"].ToString();
+                DropDownList1.SelectedIndex = DropDownList1.Items.IndexOf(DropDownList1.Items.FindByText(ds1.Tables[0].Rows[0]["sqarea"].ToString()));
+                DropDownList2.SelectedIndex = DropDownList2.Items.IndexOf(DropDownList2.Items.FindByText(ds1.Tables[0].Rows[0]["sqlb"].ToString()));
+                if (ds1.Tables[0].Rows[0]["sqsj"].ToString() != "")
+                    ASPxDateEdit1.Date = Convert.ToDateTime(ds1.Tables[0].Rows[0]["sqsj"].ToString());
+                ASPxMemo2.Text = ds1.Tables[0].Rows[0]["sqyy"].ToString();
+                TextBox12.Text = ds1.Tables[0].Rows[0]["fzr"].ToString();
+                if (ds1.Tables[0].Rows[0]["jgsj"].ToString() != "")
+                    ASPxDateEdit2.Date = Convert.ToDateTime(ds1.Tables[0].Rows[0]["jgsj"].ToString());
+                DropDownList3.SelectedIndex = DropDownList3.Items.IndexOf(DropDownList3.Items.FindByText(ds1.Tables[0].Rows[0]["jgqk"].ToString()));
+                ASPxMemo1.Text = ds1.Tables[0].Rows[0]["jgxj"].ToString();
             }
+            this.Response.Expires = 0;
         }
 
         if (Request.QueryString["zt"].ToString() == "1")
@@ -156,7 +155,7 @@ public partial class ServiceRequestEditPage : System.Web.UI.Page
                 }
                 strSql1.Append("jgqk='" + SqlText(DropDownList3.Text) + "',");
                 strSql1.Append("jgxj='" + SqlText(ASPxMemo1.Text) + "'");
-                strSql1.Append(" where id='" + SqlText(Session["bid_cs"].ToString()) + "'");
+                strSql1.Append(" where id='" + SqlText(ViewState["bid_cs"].ToString()) + "'");
                 DbHelperSQL.ExecuteSql(strSql1.ToString());
 
                 this.ClientScript.RegisterStartupScript(this.GetType(), "", "<script>alert('保存成功！'); window.close()</script>");

@@ -14,94 +14,91 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        if ((Session["dl"] != "y") || (Session["module_cs"].ToString().IndexOf("cblr.aspx#") == -1))
+        {
+            Response.Redirect("~/login.aspx");
+            return;
+        }
         if (!IsPostBack)
         {
-            
-            if ((Session["dl"] != "y") || (Session["module_cs"].ToString().IndexOf("cblr.aspx#") == -1))
+            if (Request.QueryString["zt"].ToString()=="1")
             {
-                Response.Redirect("~/login.aspx");
+                TextBox24.Text = DateTime.Now.ToString("yyyy");
+                DropDownList8.SelectedIndex = DropDownList8.Items.IndexOf(DropDownList8.Items.FindByText(DateTime.Now.ToString("MM")));
+                ASPxDateEdit1.Text = DateTime.Now.ToString("yyyy-MM-dd");
+                SetFocus(TextBox25);                                   
             }
-            else
-            {              
-                if (Request.QueryString["zt"].ToString()=="1")
+            if (Request.QueryString["zt"].ToString() == "2")
+            {
+                TextBox25.Enabled=false;
+                Button3.Enabled=false;
+                TextBox24.Enabled = false;
+                DropDownList8.Enabled = false;
+                ASPxDateEdit1.Enabled = false;
+                StringBuilder sb = new StringBuilder();
+                sb.Append("select * from data where rid='" + SqlText(Session["rid_cs"].ToString()) + "'");
+                DataSet ds = DbHelperSQL.Query(sb.ToString());
+                DropDownList5.Items.Clear();
+                
+                DropDownList5.Items.Add(ds.Tables[0].Rows[0]["dsbinfoid"].ToString());
+               
+                TextBox24.Text = ds.Tables[0].Rows[0]["syear"].ToString();
+                DropDownList8.SelectedIndex = DropDownList8.Items.IndexOf(DropDownList8.Items.FindByText(ds.Tables[0].Rows[0]["smonth"].ToString()));
+                ASPxDateEdit1.Date = Convert.ToDateTime(ds.Tables[0].Rows[0]["writedate"].ToString());
+                
+                TextBox25.Text = ds.Tables[0].Rows[0]["accountid"].ToString();
+               
+                TextBox5.Text = ds.Tables[0].Rows[0]["accountid"].ToString();
+                TextBox6.Text = ds.Tables[0].Rows[0]["accountname"].ToString();
+                TextBox7.Text = ds.Tables[0].Rows[0]["adress"].ToString();
+                TextBox26.Text = ds.Tables[0].Rows[0]["typename"].ToString();
+                TextBox27.Text = ds.Tables[0].Rows[0]["readoper"].ToString();
+                TextBox28.Text = ds.Tables[0].Rows[0]["areaname"].ToString();
+                StringBuilder sb1 = new StringBuilder();
+                sb1.Append("select * from sbinfo where sbinfoid='" + SqlText(DropDownList5.Text) + "'");
+                DataSet ds1 = DbHelperSQL.Query(sb1.ToString());
+                if (ds1.Tables[0].Rows[0]["status"].ToString() == "定量")
                 {
-                    TextBox24.Text = DateTime.Now.ToString("yyyy");
-                    DropDownList8.SelectedIndex = DropDownList8.Items.IndexOf(DropDownList8.Items.FindByText(DateTime.Now.ToString("MM")));
-                    ASPxDateEdit1.Text = DateTime.Now.ToString("yyyy-MM-dd");
-                    SetFocus(TextBox25);                                   
+                   
+                    TextBox21.Enabled = false;
+                    TextBox23.Enabled = false;
                 }
-                if (Request.QueryString["zt"].ToString() == "2")
+                StringBuilder sb2 = new StringBuilder();
+                sb2.Append("select * from client where useraccount='" + SqlText(ds.Tables[0].Rows[0]["accountid"].ToString()) + "'");
+                DataSet ds2 = DbHelperSQL.Query(sb2.ToString());
+                if (ds2.Tables[0].Rows[0]["gxfl"].ToString() == "启用")
                 {
-                    TextBox25.Enabled=false;
-                    Button3.Enabled=false;
-                    TextBox24.Enabled = false;
-                    DropDownList8.Enabled = false;
-                    ASPxDateEdit1.Enabled = false;
-                    StringBuilder sb = new StringBuilder();
-                    sb.Append("select * from data where rid='" + SqlText(Session["rid_cs"].ToString()) + "'");
-                    DataSet ds = DbHelperSQL.Query(sb.ToString());
-                    DropDownList5.Items.Clear();
-                    
-                    DropDownList5.Items.Add(ds.Tables[0].Rows[0]["dsbinfoid"].ToString());
-                   
-                    TextBox24.Text = ds.Tables[0].Rows[0]["syear"].ToString();
-                    DropDownList8.SelectedIndex = DropDownList8.Items.IndexOf(DropDownList8.Items.FindByText(ds.Tables[0].Rows[0]["smonth"].ToString()));
-                    ASPxDateEdit1.Date = Convert.ToDateTime(ds.Tables[0].Rows[0]["writedate"].ToString());
-                    
-                    TextBox25.Text = ds.Tables[0].Rows[0]["accountid"].ToString();
-                   
-                    TextBox5.Text = ds.Tables[0].Rows[0]["accountid"].ToString();
-                    TextBox6.Text = ds.Tables[0].Rows[0]["accountname"].ToString();
-                    TextBox7.Text = ds.Tables[0].Rows[0]["adress"].ToString();
-                    TextBox26.Text = ds.Tables[0].Rows[0]["typename"].ToString();
-                    TextBox27.Text = ds.Tables[0].Rows[0]["readoper"].ToString();
-                    TextBox28.Text = ds.Tables[0].Rows[0]["areaname"].ToString();
-                    StringBuilder sb1 = new StringBuilder();
-                    sb1.Append("select * from sbinfo where sbinfoid='" + SqlText(DropDownList5.Text) + "'");
-                    DataSet ds1 = DbHelperSQL.Query(sb1.ToString());
-                    if (ds1.Tables[0].Rows[0]["status"].ToString() == "定量")
-                    {
-                       
-                        TextBox21.Enabled = false;
-                        TextBox23.Enabled = false;
-                    }
-                    StringBuilder sb2 = new StringBuilder();
-                    sb2.Append("select * from client where useraccount='" + SqlText(ds.Tables[0].Rows[0]["accountid"].ToString()) + "'");
-                    DataSet ds2 = DbHelperSQL.Query(sb2.ToString());
-                    if (ds2.Tables[0].Rows[0]["gxfl"].ToString() == "启用")
-                    {
-                        TextBox8.Text = "个性费率 第一级单价：";
-                        TextBox8.Text = TextBox8.Text + ds2.Tables[0].Rows[0]["unitprice1"].ToString() + "元";
-                        TextBox8.Text = TextBox8.Text + " 第二级单价：";
-                        TextBox8.Text = TextBox8.Text + ds2.Tables[0].Rows[0]["unitprice2"].ToString() + "元 ";
-                        TextBox8.Text = TextBox8.Text + " 第三级单价：";
-                        TextBox8.Text = TextBox8.Text + ds2.Tables[0].Rows[0]["unitprice3"].ToString() + "元 ";
-                        TextBox8.Text = TextBox8.Text + " 污水处理单价：";
-                        TextBox8.Text = TextBox8.Text + ds2.Tables[0].Rows[0]["wsunitprice"].ToString() + "元 ";
-                    }
-                    else
-                    {
-                        StringBuilder sb3 = new StringBuilder();
-                        sb3.Append("select * from rate where yslx='" + SqlText(TextBox26.Text) + "'");
-                        DataSet ds3 = DbHelperSQL.Query(sb3.ToString());
-                        TextBox8.Text = "第一级单价：";
-                        TextBox8.Text = TextBox8.Text + ds3.Tables[0].Rows[0]["unitprice1"].ToString() + "元";
-                        TextBox8.Text = TextBox8.Text + " 第二级单价：";
-                        TextBox8.Text = TextBox8.Text + ds3.Tables[0].Rows[0]["unitprice2"].ToString() + "元 ";
-                        TextBox8.Text = TextBox8.Text + " 第三级单价：";
-                        TextBox8.Text = TextBox8.Text + ds3.Tables[0].Rows[0]["unitprice3"].ToString() + "元 ";
-                        TextBox8.Text = TextBox8.Text + " 污水处理单价：";
-                        TextBox8.Text = TextBox8.Text + ds3.Tables[0].Rows[0]["wsunitprice"].ToString() + "元 ";
-                    }
-                    TextBox9.Text = ds.Tables[0].Rows[0]["qt"].ToString();                                                            
-                    TextBox21.Text = ds.Tables[0].Rows[0]["beginnum"].ToString();
-                    TextBox23.Text = ds.Tables[0].Rows[0]["endnum"].ToString();
-                    TextBox11.Text = ds.Tables[0].Rows[0]["jm"].ToString();
-                    TextBox10.Text = ds.Tables[0].Rows[0]["jmbz"].ToString();
-                    SetFocus(TextBox23);
+                    TextBox8.Text = "个性费率 第一级单价：";
+                    TextBox8.Text = TextBox8.Text + ds2.Tables[0].Rows[0]["unitprice1"].ToString() + "元";
+                    TextBox8.Text = TextBox8.Text + " 第二级单价：";
+                    TextBox8.Text = TextBox8.Text + ds2.Tables[0].Rows[0]["unitprice2"].ToString() + "元 ";
+                    TextBox8.Text = TextBox8.Text + " 第三级单价：";
+                    TextBox8.Text = TextBox8.Text + ds2.Tables[0].Rows[0]["unitprice3"].ToString() + "元 ";
+                    TextBox8.Text = TextBox8.Text + " 污水处理单价：";
+                    TextBox8.Text = TextBox8.Text + ds2.Tables[0].Rows[0]["wsunitprice"].ToString() + "元 ";
                 }
-                Response.Expires = 0;
-            } 
+                else
+                {
+                    StringBuilder sb3 = new StringBuilder();
+                    sb3.Append("select * from rate where yslx='" + SqlText(TextBox26.Text) + "'");
+                    DataSet ds3 = DbHelperSQL.Query(sb3.ToString());
+                    TextBox8.Text = "第一级单价：";
+                    TextBox8.Text = TextBox8.Text + ds3.Tables[0].Rows[0]["unitprice1"].ToString() + "元";
+                    TextBox8.Text = TextBox8.Text + " 第二级单价：";
+                    TextBox8.Text = TextBox8.Text + ds3.Tables[0].Rows[0]["unitprice2"].ToString() + "元 ";
+                    TextBox8.Text = TextBox8.Text + " 第三级单价：";
+                    TextBox8.Text = TextBox8.Text + ds3.Tables[0].Rows[0]["unitprice3"].ToString() + "元 ";
+                    TextBox8.Text = TextBox8.Text + " 污水处理单价：";
+                    TextBox8.Text = TextBox8.Text + ds3.Tables[0].Rows[0]["wsunitprice"].ToString() + "元 ";
+                }
+                TextBox9.Text = ds.Tables[0].Rows[0]["qt"].ToString();                                                            
+                TextBox21.Text = ds.Tables[0].Rows[0]["beginnum"].ToString();
+                TextBox23.Text = ds.Tables[0].Rows[0]["endnum"].ToString();
+                TextBox11.Text = ds.Tables[0].Rows[0]["jm"].ToString();
+                TextBox10.Text = ds.Tables[0].Rows[0]["jmbz"].ToString();
+                SetFocus(TextBox23);
+            }
+            Response.Expires = 0;
         }
         if (Request.QueryString["zt"].ToString() == "1")
         {
@@ -251,16 +248,6 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
         }
         else
         {
-            StringBuilder sb9 = new StringBuilder();
-            sb9.Append("delete data ");
-            sb9.Append(" where rid='" + SqlText(Session["rid_cs"].ToString().Trim()) + "'");
-            DbHelperSQL.ExecuteSql(sb9.ToString());
-
-            StringBuilder sb10 = new StringBuilder();
-            sb10.Append("delete qtdata ");
-            sb10.Append(" where qrid='" + SqlText(Session["rid_cs"].ToString().Trim()) + "'");
-            DbHelperSQL.ExecuteSql(sb10.ToString());
-           
             Button4_Click(sender, e);
             this.ClientScript.RegisterStartupScript(this.GetType(), "", "<script> window.close()</script>");
         }
@@ -405,7 +392,7 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
 
                 wsje = num * wsunitprice;
                 shuifei = shuifei1 + shuifei2 + shuifei3;
-                daishui = shuifei / num;
+                daishui = num == 0 ? 0 : shuifei / num;
 
 
 
@@ -421,7 +408,7 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
 
                 wsje = num * wsunitprice;
                 shuifei = shuifei1 + shuifei2;
-                daishui = shuifei / num;
+                daishui = num == 0 ? 0 : shuifei / num;
 
             }
             else
@@ -433,7 +420,7 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
 
                 wsje = num * wsunitprice;
                 shuifei = shuifei1;
-                daishui = shuifei / num;
+                daishui = num == 0 ? 0 : shuifei / num;
             }
          }
         if (jtlx == "居民生活用水合表用户")
@@ -448,7 +435,7 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
 
             wsje = num * wsunitprice;
             shuifei = shuifei1;
-            daishui = shuifei / num;
+            daishui = num == 0 ? 0 : shuifei / num;
             
         }
         if (jtlx == "以人为单位的集体用户")
@@ -466,7 +453,7 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
 
                 wsje = num * wsunitprice;
                 shuifei = shuifei1 + shuifei2;
-                daishui = shuifei / num;
+                daishui = num == 0 ? 0 : shuifei / num;
 
             }
             else
@@ -478,13 +465,13 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
 
                 wsje = num * wsunitprice;
                 shuifei = shuifei1;
-                daishui = shuifei / num;
+                daishui = num == 0 ? 0 : shuifei / num;
             }
         }    
         
         if (jtlx == "以户为单位的居民用户")
         {
-            if (rkjs > rks)
+            if (rks > rkjs)
             {                
                 hightnum =hightnum+((rks-rkjs)*tzl);
                 highnum1 =highnum1+((rks-rkjs)*tzl);
@@ -502,7 +489,7 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
 
                 wsje = num * wsunitprice;
                 shuifei = shuifei1 + shuifei2 + shuifei3;
-                daishui = shuifei / num;
+                daishui = num == 0 ? 0 : shuifei / num;
 
 
 
@@ -518,7 +505,7 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
 
                 wsje = num * wsunitprice;
                 shuifei = shuifei1 + shuifei2;
-                daishui = shuifei / num;
+                daishui = num == 0 ? 0 : shuifei / num;
 
             }
             else
@@ -530,7 +517,7 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
 
                 wsje = num * wsunitprice;
                 shuifei = shuifei1;
-                daishui = shuifei / num;
+                daishui = num == 0 ? 0 : shuifei / num;
             }
             if (sfpk == "√")
             {
@@ -552,7 +539,7 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
                         shuifei = shuifei - (jmysl * unitprice1);
                         shuifei1 = shuifei1 - (jmysl * unitprice1);
                         wsje = wsje - (wsunitprice * jmysl);
-                        daishui = shuifei / num;
+                        daishui = num == 0 ? 0 : shuifei / num;
                     }
                     else
                     {
@@ -565,6 +552,17 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
 
             }
         }
+
+        // An edited reading's old rows are replaced only now that its charges are worked out.
+        StringBuilder sb9 = new StringBuilder();
+        sb9.Append("delete data ");
+        sb9.Append(" where rid='" + SqlText(rid) + "'");
+        DbHelperSQL.ExecuteSql(sb9.ToString());
+
+        StringBuilder sb10 = new StringBuilder();
+        sb10.Append("delete qtdata ");
+        sb10.Append(" where qrid='" + SqlText(rid) + "'");
+        DbHelperSQL.ExecuteSql(sb10.ToString());
 
         StringBuilder sb12 = new StringBuilder();
         sb12.Append("select * from qtprice where qy='启用'");

@@ -17,33 +17,36 @@ public class module_cblr_dllr : System.Web.UI.Page
     protected Button Button1;
     protected Button Button2;
     protected System.Web.UI.HtmlControls.HtmlForm form1;
-    public static StringBuilder strSql8 = new StringBuilder();
-    public static DataSet ds8 = new DataSet();
-    public static int i = 0;
+    public StringBuilder strSql8 = new StringBuilder();
+    // The batch's meters, kept with the page between postbacks.
+    public DataSet ds8
+    {
+        get { return (DataSet)ViewState["ds8"]; }
+        set { ViewState["ds8"] = value; }
+    }
+    public int i = 0;
     protected void Page_Load(object sender, EventArgs e)
     {
+        ///对Session["dl"]进行验证，即进入本页面的操作员是否经过系统的正常登陆。验证Session["module_cs"]是为了禁止
+        ///操作员非法访问本模块内的其他页面。
+        if (Session["dl"] != "y" || Session["module_cs"].ToString().IndexOf("pllr.aspx#") == -1)
+        {
+            //退出至登录页面
+            Response.Redirect("~/login.aspx");
+            return;
+        }
         if (!IsPostBack)
         {
-            ///对Session["dl"]进行验证，即进入本页面的操作员是否经过系统的正常登陆。验证Session["module_cs"]是为了禁止
-            ///操作员非法访问本模块内的其他页面。
-            if (Session["dl"] == "y" && Session["module_cs"].ToString().IndexOf("pllr.aspx#") != -1)
-            {
-                // The write date defaults to today, in yyyy-MM-dd format.
-                ASPxDateEdit1.Text = System.DateTime.Now.ToString("yyyy-MM-dd");
-                i = 0;
-                strSql8.Remove(0, strSql8.Length);
-                // The batch query text comes from Session["wcbsql_cs"]. It is run once on first
-                // load, and its rows drive Button1_Click.
-                strSql8.Append(Session["wcbsql_cs"].ToString());
-                ds8 = DbHelperSQL.Query(strSql8.ToString());
-                // Expires 0 asks the browser not to reuse a cached copy of the page.
-                this.Page.Response.Expires = 0;
-            }
-            else
-            {   
-                //退出至登录页面
-                Response.Redirect("~/login.aspx");
-            }
+            // The write date defaults to today, in yyyy-MM-dd format.
+            ASPxDateEdit1.Text = System.DateTime.Now.ToString("yyyy-MM-dd");
+            i = 0;
+            strSql8.Remove(0, strSql8.Length);
+            // The batch query text comes from Session["wcbsql_cs"]. It is run once on first
+            // load, and its rows drive Button1_Click.
+            strSql8.Append(Session["wcbsql_cs"].ToString());
+            ds8 = DbHelperSQL.Query(strSql8.ToString());
+            // Expires 0 asks the browser not to reuse a cached copy of the page.
+            this.Page.Response.Expires = 0;
         }
         this.Title = "定量水表数据录入";
     }
@@ -208,9 +211,9 @@ public class module_cblr_dllr : System.Web.UI.Page
                     wsje = jsysl * wsunitprice;
                     sje = sje1;
                 }
-                // The average price divides by jsysl, so a jsysl of 0 raises DivideByZeroException
-                // for decimal. The same applies to every pjunitprice division below.
-                pjunitprice = sje / jsysl;
+                // The average price divides by jsysl; a jsysl of 0 gives an average price of 0, as in
+                // every pjunitprice division below.
+                pjunitprice = jsysl == 0 ? 0 : sje / jsysl;
             }
             if (rjtlx == "居民生活用水合表用户")
             {
@@ -221,7 +224,7 @@ public class module_cblr_dllr : System.Web.UI.Page
                 sje1 = sl1 * unitprice1;
                 wsje = jsysl * wsunitprice;
                 sje = sje1;
-                pjunitprice = sje / jsysl;
+                pjunitprice = jsysl == 0 ? 0 : sje / jsysl;
             }
             if (rjtlx == "以人为单位的集体用户")
             {
@@ -246,16 +249,16 @@ public class module_cblr_dllr : System.Web.UI.Page
                     wsje = jsysl * wsunitprice;
                     sje = sje1;
                 }
-                pjunitprice = sje / jsysl;
+                pjunitprice = jsysl == 0 ? 0 : sje / jsysl;
             }
             if (rjtlx == "以户为单位的居民用户")
             {
-                if (rkjs > rks)
+                if (rks > rkjs)
                 {
-                    // This block only runs when rks is below rkjs, so (rks - rkjs) is negative and
-                    // both thresholds move down. For example, with rkjs 4, rks 2 and tzl 3,
-                    // hightnum 10 becomes 4 and highnum1 20 becomes 14. Larger households keep the
-                    // base thresholds, which are never raised.
+                    // This block only runs when rks is above rkjs, so (rks - rkjs) is positive and
+                    // both thresholds move up. For example, with rkjs 4, rks 6 and tzl 3,
+                    // hightnum 10 becomes 16 and highnum1 20 becomes 26. Smaller households keep the
+                    // base thresholds, which are never lowered.
                     hightnum = hightnum + (rks - rkjs) * tzl;
                     highnum1 = highnum1 + (rks - rkjs) * tzl;
                 }
@@ -286,7 +289,7 @@ public class module_cblr_dllr : System.Web.UI.Page
                     wsje = jsysl * wsunitprice;
                     sje = sje1;
                 }
-                pjunitprice = sje / jsysl;
+                pjunitprice = jsysl == 0 ? 0 : sje / jsysl;
                 //减免水量
                 if (rsfpk == "√")
                 {
@@ -311,7 +314,7 @@ public class module_cblr_dllr : System.Web.UI.Page
                         sje = sje - jmysl * unitprice1;
                         sje1 = sje1 - jmysl * unitprice1;
                         wsje = wsje - jmysl * wsunitprice;
-                        pjunitprice = sje / jsysl;
+                        pjunitprice = jsysl == 0 ? 0 : sje / jsysl;
                     }
                     else
                     {

@@ -39,32 +39,30 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
     }
     protected void Page_Load(object sender, EventArgs e)
     {
+        // Access needs both the logged-in flag and this module's entry in the session's module
+        // list. Otherwise the user is sent to the login page.
+        if ((Convert.ToString(Session["dl"]) != "y") || (Session["module_cs"].ToString().IndexOf("pllr.aspx#") == -1))
+        {
+            Response.Redirect("~/login.aspx");
+            return;
+        }
         if (!IsPostBack)
         {
-            // Access needs both the logged-in flag and this module's entry in the session's module
-            // list. Otherwise the user is sent to the login page.
-            if ((Convert.ToString(Session["dl"]) != "y") || (Session["module_cs"].ToString().IndexOf("pllr.aspx#") == -1))
+            if (Request.QueryString["zt"].ToString() == "1")
             {
-                Response.Redirect("~/login.aspx");
+                TextBox24.Text = Session["syear"].ToString();
+                DropDownList8.SelectedIndex = DropDownList8.Items.IndexOf(DropDownList8.Items.FindByText(Session["smonth"].ToString()));
+                ASPxDateEdit1.Text = System.DateTime.Now.ToString("yyyy-MM-dd");
+                SetFocus(TextBox25);
+                // The queue is cleared and reloaded, then the position is forced to the first
+                // meter whatever DropDownList5 held.
+                batch = null;
+                LoadBatch();
+                batchIndex = 0;
+                // The first meter's details are shown as soon as the page opens.
+                Button3_Click(sender, e);
             }
-            else
-            {
-                if (Request.QueryString["zt"].ToString() == "1")
-                {
-                    TextBox24.Text = Session["syear"].ToString();
-                    DropDownList8.SelectedIndex = DropDownList8.Items.IndexOf(DropDownList8.Items.FindByText(Session["smonth"].ToString()));
-                    ASPxDateEdit1.Text = System.DateTime.Now.ToString("yyyy-MM-dd");
-                    SetFocus(TextBox25);
-                    // The queue is cleared and reloaded, then the position is forced to the first
-                    // meter whatever DropDownList5 held.
-                    batch = null;
-                    LoadBatch();
-                    batchIndex = 0;
-                    // The first meter's details are shown as soon as the page opens.
-                    Button3_Click(sender, e);
-                }
-                this.Page.Response.Expires = 0;
-            }
+            this.Page.Response.Expires = 0;
         }
         if (Request.QueryString["zt"].ToString() == "1")
         { this.Title = "抄表数据批量录入"; }
@@ -322,8 +320,8 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
                 charge3 = charge33 * unitprice3;
                 wsje = zy * wsunitprice;
                 charge = charge1 + charge2 + charge3;
-                // Every branch divides by zy, so zero billed usage throws DivideByZeroException.
-                pjunitprice = charge / zy;
+                // Every branch divides by zy; zero billed usage gives an average price of 0.
+                pjunitprice = zy == 0 ? 0 : charge / zy;
 
             }
             else if (zy > hightnum)
@@ -334,7 +332,7 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
                 charge2 = charge22 * unitprice2;
                 wsje = zy * wsunitprice;
                 charge = charge1 + charge2;
-                pjunitprice = charge / zy;
+                pjunitprice = zy == 0 ? 0 : charge / zy;
             }
             else
             {
@@ -342,7 +340,7 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
                 charge1 = charge11 * unitprice1;
                 wsje = zy * wsunitprice;
                 charge = charge1;
-                pjunitprice = charge / zy;
+                pjunitprice = zy == 0 ? 0 : charge / zy;
             }
         }
 
@@ -355,7 +353,7 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
             charge1 = charge11 * unitprice1;
             wsje = zy * wsunitprice;
             charge = charge1;
-            pjunitprice = charge / zy;
+            pjunitprice = zy == 0 ? 0 : charge / zy;
         }
 
         if (jtlx == "以人为单位的集体用户")
@@ -372,7 +370,7 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
                 charge2 = charge22 * unitprice2;
                 wsje = zy * wsunitprice;
                 charge = charge1 + charge2;
-                pjunitprice = charge / zy;
+                pjunitprice = zy == 0 ? 0 : charge / zy;
             }
             else
             {
@@ -380,7 +378,7 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
                 charge1 = charge11 * unitprice1;
                 wsje = zy * wsunitprice;
                 charge = charge1;
-                pjunitprice = charge / zy;
+                pjunitprice = zy == 0 ? 0 : charge / zy;
             }
 
         }
@@ -388,10 +386,10 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
         if (jtlx == "以户为单位的居民用户")
         {
 
-            // Households with fewer people than the base count rkjs get both thresholds lowered by
-            // tzl per missing person. For example, base 4, actual 2 and tzl 3 lowers each
-            // threshold by 6. Larger households keep the standard thresholds.
-            if (rkjs > rks)
+            // Households with more people than the base count rkjs get both thresholds raised by
+            // tzl per extra person. For example, base 4, actual 6 and tzl 3 raises each
+            // threshold by 6. Smaller households keep the standard thresholds.
+            if (rks > rkjs)
             {
                 hightnum = hightnum + (rks - rkjs) * tzl;
                 highnum1 = highnum1 + (rks - rkjs) * tzl;
@@ -407,7 +405,7 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
                 charge3 = charge33 * unitprice3;
                 wsje = zy * wsunitprice;
                 charge = charge1 + charge2 + charge3;
-                pjunitprice = charge / zy;
+                pjunitprice = zy == 0 ? 0 : charge / zy;
             }
             else if (zy > hightnum)
             {
@@ -417,7 +415,7 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
                 charge2 = charge22 * unitprice2;
                 wsje = zy * wsunitprice;
                 charge = charge1 + charge2;
-                pjunitprice = charge / zy;
+                pjunitprice = zy == 0 ? 0 : charge / zy;
             }
             else
             {
@@ -425,7 +423,7 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
                 charge1 = charge11 * unitprice1;
                 wsje = zy * wsunitprice;
                 charge = charge1;
-                pjunitprice = charge / zy;
+                pjunitprice = zy == 0 ? 0 : charge / zy;
             }
             // For hardship customers, up to mysl units are free of both water and sewage price at
             // tier-1 rates.
@@ -454,7 +452,7 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
                         charge = charge - mysl * unitprice1;
                         charge1 = charge1 - mysl * unitprice1;
                         wsje = wsje - mysl * wsunitprice;
-                        pjunitprice = charge / zy;
+                        pjunitprice = zy == 0 ? 0 : charge / zy;
                     }
                     else
                     {

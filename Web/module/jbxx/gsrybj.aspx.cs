@@ -18,41 +18,40 @@ public partial class module_jbxx_gsrybj : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
 
+        if (Session["dl"]!="y"|| Session["module_cs"].ToString().IndexOf("gsryxx.aspx#") == -1)
+        {
+            Response.Redirect("~/login.aspx");
+            return;
+        }
         if (!IsPostBack)
         {
-            if (Session["dl"]!="y"|| Session["module_cs"].ToString().IndexOf("gsryxx.aspx#") == -1)
+
+            if (Request.QueryString["zt"].ToString() == "1")
             {
-                Response.Redirect("~/login.aspx");
+                this.Title = "添加公司人员信息";
             }
             else
             {
+                this.Title = "修改公司人员信息";
+                ViewState["ryid_cs"] = Session["ryid_cs"];
 
-                if (Request.QueryString["zt"].ToString() == "1")
-                {
-                    this.Title = "添加公司人员信息";
-                }
-                else
-                {
-                    this.Title = "修改公司人员信息";
+                StringBuilder strSql3;
+                strSql3 = new StringBuilder();
+                strSql3.Append("select * from gsryxx where id= '" + SqlEscape(Session["ryid_cs"].ToString()) + "'");
+                DataSet dr = DbHelperSQL.Query(strSql3.ToString());
 
-                    StringBuilder strSql3;
-                    strSql3 = new StringBuilder();
-                    strSql3.Append("select * from gsryxx where id= '" + SqlEscape(Session["ryid_cs"].ToString()) + "'");
-                    DataSet dr = DbHelperSQL.Query(strSql3.ToString());
-
-                    TextBox5.Text = dr.Tables[0].Rows[0]["name"].ToString();
-                    TextBox13.Text = dr.Tables[0].Rows[0]["idcode"].ToString();
-                    TextBox9.Text = dr.Tables[0].Rows[0]["xl"].ToString();
-                    TextBox10.Text = dr.Tables[0].Rows[0]["tel"].ToString();
-                    TextBox8.Text = dr.Tables[0].Rows[0]["email"].ToString();
-                    TextBox11.Text = dr.Tables[0].Rows[0]["address"].ToString();
-                    TextBox14.Text = dr.Tables[0].Rows[0]["bm"].ToString();
-                    TextBox15.Text = dr.Tables[0].Rows[0]["zw"].ToString();
-                    DropDownList1.SelectedIndex = DropDownList1.Items.IndexOf(DropDownList1.Items.FindByText(dr.Tables[0].Rows[0]["sex"].ToString()));
-                    ASPxMemo1.Text = dr.Tables[0].Rows[0]["bz"].ToString();
-                }
-                this.Page.Response.Expires = 0;
+                TextBox5.Text = dr.Tables[0].Rows[0]["name"].ToString();
+                TextBox13.Text = dr.Tables[0].Rows[0]["idcode"].ToString();
+                TextBox9.Text = dr.Tables[0].Rows[0]["xl"].ToString();
+                TextBox10.Text = dr.Tables[0].Rows[0]["tel"].ToString();
+                TextBox8.Text = dr.Tables[0].Rows[0]["email"].ToString();
+                TextBox11.Text = dr.Tables[0].Rows[0]["address"].ToString();
+                TextBox14.Text = dr.Tables[0].Rows[0]["bm"].ToString();
+                TextBox15.Text = dr.Tables[0].Rows[0]["zw"].ToString();
+                DropDownList1.SelectedIndex = DropDownList1.Items.IndexOf(DropDownList1.Items.FindByText(dr.Tables[0].Rows[0]["sex"].ToString()));
+                ASPxMemo1.Text = dr.Tables[0].Rows[0]["bz"].ToString();
             }
+            this.Page.Response.Expires = 0;
         }
         if (Request.QueryString["zt"].ToString() == "1")
         {
@@ -111,7 +110,7 @@ public partial class module_jbxx_gsrybj : System.Web.UI.Page
                 strSql2.Append("zw='" + SqlEscape(this.TextBox15.Text) + "',");
                 strSql2.Append("sex='" + SqlEscape(this.DropDownList1.Text) + "',");
                 strSql2.Append("bz='" + SqlEscape(this.ASPxMemo1.Text) + "'");
-                strSql2.Append(" where id='" + SqlEscape(Session["ryid_cs"].ToString()) + "'");
+                strSql2.Append(" where id='" + SqlEscape(ViewState["ryid_cs"].ToString()) + "'");
                 DbHelperSQL.ExecuteSql(strSql2.ToString());
                 ClientScript.RegisterStartupScript(this.GetType(), "", "<script>alert('保存成功！'); window.close()</script>");
             }

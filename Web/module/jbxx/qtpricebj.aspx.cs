@@ -32,6 +32,7 @@ public partial class module_jbxx_qtpricebj : System.Web.UI.Page
                 Title = "修改其它费率";
 
                 TextBox25.Enabled = false;
+                ViewState["cssz3_cs"] = Session["cssz3_cs"];
                 StringBuilder strSql = new StringBuilder();
                 strSql.Append(@"select * from qtprice where qtid= @qtid");
 
@@ -122,7 +123,7 @@ public partial class module_jbxx_qtpricebj : System.Web.UI.Page
                     new SqlParameter("@qtprice", TextBox29.Text),
                     new SqlParameter("@qtlx", DropDownList2.Text),
                     new SqlParameter("@qy", DropDownList3.Text),
-                    new SqlParameter("@qtid", Session["cssz3_cs"].ToString()));
+                    new SqlParameter("@qtid", ViewState["cssz3_cs"].ToString()));
 
                 ClientScript.RegisterStartupScript(this.GetType(), "", "<script>alert('保存成功！'); window.close()</script>");
             }
