@@ -63,9 +63,7 @@ public class BasicInfoTests
         Assert.Equal(1L, Db.Scalar("select count(*) from gsryxx where name='BI员工甲'"));
 
         browser.Get("module/jbxx/gsrybj.aspx?zt=1");
-        browser.LogOutElsewhere();
-        browser.Click("Button1", ("TextBox5", "BI员工丙"));
-        Assert.EndsWith("/login.aspx", browser.Url);
+        browser.ClickAfterLogOut("Button1", ("TextBox5", "BI员工丙"));
         Assert.Equal(0L, Db.Scalar("select count(*) from gsryxx where name='BI员工丙'"));
     }
 
@@ -197,9 +195,7 @@ public class BasicInfoTests
             Assert.Equal(0L, Db.Scalar("select count(*) from qtprice where qtname='BI排污费'"));
 
             browser.Get("module/jbxx/qtpricebj.aspx?zt=1");
-            browser.LogOutElsewhere();
-            browser.Click("Button1", ("TextBox25", "BI排污费"), ("TextBox29", "0.5"));
-            Assert.EndsWith("/login.aspx", browser.Url);
+            browser.ClickAfterLogOut("Button1", ("TextBox25", "BI排污费"), ("TextBox29", "0.5"));
             Assert.Equal(0L, Db.Scalar("select count(*) from qtprice where qtname='BI排污费'"));
         }
         finally

@@ -118,9 +118,7 @@ public class CustomerTests
             Assert.Equal("0|0|0", Db.Scalar("select concat_ws('|', (select count(*) from client where useraccount=@p0), (select count(*) from sbinfo where suseraccount=@p0), (select count(*) from whbg where wuseraccount=@p0))", "KHC1"));
 
             browser.Get("module/yhda/khzlbj.aspx?zt=1");
-            browser.LogOutElsewhere();
-            browser.Click("Button1", ("TextBox5", "KHC3"), ("TextBox7", "2"));
-            Assert.EndsWith("/login.aspx", browser.Url);
+            browser.ClickAfterLogOut("Button1", ("TextBox5", "KHC3"), ("TextBox7", "2"));
             Assert.Null(Db.Scalar("select 1 from client where useraccount='KHC3'"));
         }
         finally
@@ -169,9 +167,7 @@ public class CustomerTests
             Assert.Contains("请选择要删除的记录!", browser.Click(Tab + "Button13"));
 
             browser.Get("module/yhda/sbinfobj.aspx?zt=1");
-            browser.LogOutElsewhere();
-            browser.Click("Button1", ("TextBox5", "KHMS3"));
-            Assert.EndsWith("/login.aspx", browser.Url);
+            browser.ClickAfterLogOut("Button1", ("TextBox5", "KHMS3"));
             Assert.Null(Db.Scalar("select 1 from sbinfo where sbinfoid='KHMS3'"));
         }
         finally
@@ -321,9 +317,7 @@ public class CustomerTests
             Assert.Contains("请选择要修改的记录!", browser.Click("Button3"));
 
             browser.Get("module/yhda/whbgbj.aspx?zt=1");
-            browser.LogOutElsewhere();
-            browser.Click("Button1", ("TextBox5", "KHW1"), ("ASPxMemo1", "换表"));
-            Assert.EndsWith("/login.aspx", browser.Url);
+            browser.ClickAfterLogOut("Button1", ("TextBox5", "KHW1"), ("ASPxMemo1", "换表"));
             Assert.Equal(0L, Db.Scalar("select count(*) from whbg where wuseraccount='KHW1'"));
         }
         finally

@@ -122,9 +122,7 @@ public class PaymentTests
             Assert.Equal(0, Number("select count(*) from data where accountid='JFB1' and ispay=''"));
 
             browser.Click("Button3", ("TextBox25", "JFB2"));
-            browser.LogOutElsewhere();
-            browser.Click("Button1", ("TextBox23", "10"));
-            Assert.EndsWith("/login.aspx", browser.Url);
+            browser.ClickAfterLogOut("Button1", ("TextBox23", "10"));
             Assert.Equal(1, Number("select count(*) from data where accountid='JFB2' and ispay=''"));
         }
         finally
@@ -222,9 +220,7 @@ public class PaymentTests
             Assert.Contains("请选择要删除的记录！", browser.Click("Button11"));
 
             browser.Get("module/jfgl/qtsrbj.aspx?zt=1");
-            browser.LogOutElsewhere();
-            browser.Click("Button1", ("TextBox25", "JFE张"), ("DropDownList1", "JFE工本费"), ("TextBox23", "8.5"));
-            Assert.EndsWith("/login.aspx", browser.Url);
+            browser.ClickAfterLogOut("Button1", ("TextBox25", "JFE张"), ("DropDownList1", "JFE工本费"), ("TextBox23", "8.5"));
             Assert.Equal(0, Number("select count(*) from qtdata where qaccountname='JFE张'"));
         }
         finally
@@ -265,9 +261,7 @@ public class PaymentTests
             Assert.Contains("ycsfdcReport.htm", browser.Click("Button10"));
 
             browser.Get("module/jfgl/ycfcz.aspx?zt=1");
-            browser.LogOutElsewhere();
-            Assert.DoesNotContain("JFF1户", browser.Click("Button3", ("TextBox25", "JFF1")));
-            Assert.EndsWith("/login.aspx", browser.Url);
+            Assert.DoesNotContain("JFF1户", browser.ClickAfterLogOut("Button3", ("TextBox25", "JFF1")));
         }
         finally
         {

@@ -148,9 +148,7 @@ public class ReadingTests
             Assert.Equal(1L, Count("select count(*) from qtdata where qrid='d203005CBC1M'"));
             Assert.Equal(10m, Data("sje", "d203005CBC2M"));
 
-            other.LogOutElsewhere();
-            other.Click("Button1", ("TextBox23", "130"));
-            Assert.EndsWith("/login.aspx", other.Url);
+            other.ClickAfterLogOut("Button1", ("TextBox23", "130"));
             Assert.Equal(10m, Data("sje", "d203005CBC2M"));
         }
         finally { Cleanup("CBC"); }
@@ -182,9 +180,7 @@ public class ReadingTests
             Assert.Equal(0L, Count("select count(*) from data where accountid in ('CBD2', 'CBD4')"));
 
             browser.Get("module/cblr/pllrbj.aspx?zt=1");
-            browser.LogOutElsewhere();
-            browser.Click("Button1", ("TextBox23", "130"));
-            Assert.EndsWith("/login.aspx", browser.Url);
+            browser.ClickAfterLogOut("Button1", ("TextBox23", "130"));
             Assert.Equal(70m, Data("sje", "d203206CBD1M"));
         }
         finally { Cleanup("CBD"); }
@@ -221,9 +217,7 @@ public class ReadingTests
             Assert.Equal(0m, Data("sje", "d203408CBE3M"));
 
             operator2.Get("module/cblr/dllr.aspx");
-            operator2.LogOutElsewhere();
-            operator2.Click("Button1");
-            Assert.EndsWith("/login.aspx", operator2.Url);
+            operator2.ClickAfterLogOut("Button1");
             Assert.Equal(2L, Count("select count(*) from data where accountid='CBE1'"));
         }
         finally { Cleanup("CBE"); }

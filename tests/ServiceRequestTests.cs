@@ -63,9 +63,7 @@ public class ServiceRequestTests
             Assert.Contains("请选择要删除的记录！", browser.Click("Button11", may));
 
             browser.Get("module/bzwx/bzwxbj.aspx?zt=1");
-            browser.LogOutElsewhere();
-            browser.Click("Button1", ("TextBox5", "bzwx丙"), ("ASPxDateEdit1", "2041-05-08"));
-            Assert.EndsWith("/login.aspx", browser.Url);
+            browser.ClickAfterLogOut("Button1", ("TextBox5", "bzwx丙"), ("ASPxDateEdit1", "2041-05-08"));
             Assert.Equal(0L, Db.Scalar("select count(*) from bzwx where sqname like 'bzwx%'"));
         }
         finally

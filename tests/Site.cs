@@ -27,6 +27,15 @@ public sealed class Browser
     /// <summary>Logs out in another window (closewin.aspx ends the session); this window's page stays open.</summary>
     public void LogOutElsewhere() => Window().Get("closewin.aspx?action=2");
 
+    /// <summary>Logs out elsewhere, then presses a button on this still-open page: the site must answer with the login page.</summary>
+    public string ClickAfterLogOut(string button, params (string Name, string Value)[] fields)
+    {
+        LogOutElsewhere();
+        Click(button, fields);
+        Assert.EndsWith("/login.aspx", Url);
+        return Html;
+    }
+
     /// <summary>A browser logged in as admin (CHECKCODE is TEST in test.sh).</summary>
     public static Browser Admin(string user = "admin", string password = "admin")
     {

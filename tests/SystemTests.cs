@@ -184,9 +184,7 @@ public class SystemTests
         Assert.Equal(0L, Db.Scalar("select count(*) from `USER` where USERNAME='xtgl_user'"));
 
         browser.Get("module/xtgl/yhglbj.aspx?zt=1");
-        browser.LogOutElsewhere();
-        browser.Click("Button1", fields);
-        Assert.EndsWith("/login.aspx", browser.Url);
+        browser.ClickAfterLogOut("Button1", fields);
         Assert.Equal(0L, Db.Scalar("select count(*) from `USER` where USERNAME='xtgl_user'"));
     }
 }
