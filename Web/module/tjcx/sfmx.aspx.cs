@@ -95,13 +95,13 @@ public partial class module_tjcx_sfmx : System.Web.UI.Page
     {
         // The eight running totals are shared by all three report branches and are reset on every
         // category or month pass, so each inserted row holds only that pass's figures.
-        decimal ybje = 0;
-        decimal sfje = 0;
+        decimal sje = 0;
+        decimal ssje = 0;
         decimal qtje = 0;
         decimal jmje = 0;
 
+        decimal ysl = 0;
         decimal ysje = 0;
-        decimal ssje = 0;
         decimal qjje = 0;
         decimal wsje = 0;
 
@@ -144,7 +144,7 @@ public partial class module_tjcx_sfmx : System.Web.UI.Page
                 strSql1c.Append(")");
                 strSql1c.Append(";select @@IDENTITY");
 
-                Object obj1c = DbHelperSQL.GetSingle(strSql1c.ToString());
+                DbHelperSQL.GetSingle(strSql1c.ToString());
             }
             //删除其明细表
             StringBuilder strSql1d = new StringBuilder();
@@ -177,11 +177,11 @@ public partial class module_tjcx_sfmx : System.Web.UI.Page
                     // the row count, is what turns a category with no data into zeros.
                     if (ds1f.Tables[0].Rows[0]["sje"].ToString() == "")
                     {
-                        ybje = 0;
+                        sje = 0;
                     }
                     else
                     {
-                        ybje = Convert.ToDecimal(ds1f.Tables[0].Rows[0]["sje"].ToString());
+                        sje = Convert.ToDecimal(ds1f.Tables[0].Rows[0]["sje"].ToString());
                     }
                     if (ds1f.Tables[0].Rows[0]["wsje"].ToString() == "")
                     {
@@ -201,11 +201,11 @@ public partial class module_tjcx_sfmx : System.Web.UI.Page
                     }
                     if (ds1f.Tables[0].Rows[0]["ysl"].ToString() == "")
                     {
-                        ysje = 0;
+                        ysl = 0;
                     }
                     else
                     {
-                        ysje = Convert.ToDecimal(ds1f.Tables[0].Rows[0]["ysl"].ToString());
+                        ysl = Convert.ToDecimal(ds1f.Tables[0].Rows[0]["ysl"].ToString());
                     }
                     if (ds1f.Tables[0].Rows[0]["jm"].ToString() == "")
                     {
@@ -218,15 +218,15 @@ public partial class module_tjcx_sfmx : System.Web.UI.Page
                 }
                 else
                 {
-                    ybje = 0;
+                    sje = 0;
                     wsje = 0;
                     qtje = 0;
-                    ysje = 0;
+                    ysl = 0;
                     jmje = 0;
                 }
                 // Billed total is base charge plus sewage plus other charges minus relief; usage
                 // (ysl) is kept apart and never added in. Example: 100 + 20 + 5 - 10 gives 115.
-                ssje = ybje + wsje + qtje - jmje;
+                ysje = sje + wsje + qtje - jmje;
 
 
                 strSql1f.Remove(0, strSql1f.Length);
@@ -239,21 +239,21 @@ public partial class module_tjcx_sfmx : System.Web.UI.Page
                 {
                     if (ds1f.Tables[0].Rows[0]["sje"].ToString() == "")
                     {
-                        sfje = 0;
+                        ssje = 0;
                     }
                     else
                     {
-                        sfje = Convert.ToDecimal(ds1f.Tables[0].Rows[0]["sje"].ToString());
+                        ssje = Convert.ToDecimal(ds1f.Tables[0].Rows[0]["sje"].ToString());
                     }
                 }
                 else
                 {
-                    sfje = 0;
+                    ssje = 0;
                 }
 
                 // Outstanding is billed minus collected, so a month with 115 billed and 80 paid
                 // stores 35; it may go negative if paid rows carry more than the billed rows.
-                qjje = ssje - sfje;
+                qjje = ysje - ssje;
 
                 strSql1f.Remove(0, strSql1f.Length);
                 ds1f.Clear();
@@ -267,19 +267,16 @@ public partial class module_tjcx_sfmx : System.Web.UI.Page
                 strSql1f.Append("'" + SqlText(ASPxSpinEdit2.Text) + "',");
                 strSql1f.Append("'" + SqlText(DropDownList4.Text) + "',");
                 strSql1f.Append("'" + SqlText(ds1e.Tables[0].Rows[i]["tjlb"].ToString()) + "',");
-                // The inserted column order differs from the variable names: ysl gets usage, sje
-                // gets base charge, ysje gets the billed total, ssje gets collected and qjje gets
-                // outstanding.
-                strSql1f.Append(ysje.ToString() + ",");
-                strSql1f.Append(ybje.ToString() + ",");
+                strSql1f.Append(ysl.ToString() + ",");
+                strSql1f.Append(sje.ToString() + ",");
                 strSql1f.Append(wsje.ToString() + ",");
                 strSql1f.Append(qtje.ToString() + ",");
                 strSql1f.Append(jmje.ToString() + ",");
+                strSql1f.Append(ysje.ToString() + ",");
                 strSql1f.Append(ssje.ToString() + ",");
-                strSql1f.Append(sfje.ToString() + ",");
                 strSql1f.Append(qjje.ToString() + ")");
                 strSql1f.Append(";select @@IDENTITY");
-                Object obj1f = DbHelperSQL.GetSingle(strSql1f.ToString());
+                DbHelperSQL.GetSingle(strSql1f.ToString());
             }
         }
 
@@ -315,7 +312,7 @@ public partial class module_tjcx_sfmx : System.Web.UI.Page
                 strSql2c.Append("'" + SqlText(Session["username"].ToString()) + "'");
                 strSql2c.Append(")");
                 strSql2c.Append(";select @@IDENTITY");
-                Object obj2c = DbHelperSQL.GetSingle(strSql2c.ToString());
+                DbHelperSQL.GetSingle(strSql2c.ToString());
             }
             //删除其明细表
             StringBuilder strSql2d = new StringBuilder();
@@ -342,11 +339,11 @@ public partial class module_tjcx_sfmx : System.Web.UI.Page
                 {
                     if (ds2f.Tables[0].Rows[0]["sje"].ToString() == "")
                     {
-                        ybje = 0;
+                        sje = 0;
                     }
                     else
                     {
-                        ybje = Convert.ToDecimal(ds2f.Tables[0].Rows[0]["sje"].ToString());
+                        sje = Convert.ToDecimal(ds2f.Tables[0].Rows[0]["sje"].ToString());
                     }
                     if (ds2f.Tables[0].Rows[0]["wsje"].ToString() == "")
                     {
@@ -366,11 +363,11 @@ public partial class module_tjcx_sfmx : System.Web.UI.Page
                     }
                     if (ds2f.Tables[0].Rows[0]["ysl"].ToString() == "")
                     {
-                        ysje = 0;
+                        ysl = 0;
                     }
                     else
                     {
-                        ysje = Convert.ToDecimal(ds2f.Tables[0].Rows[0]["ysl"].ToString());
+                        ysl = Convert.ToDecimal(ds2f.Tables[0].Rows[0]["ysl"].ToString());
                     }
                     if (ds2f.Tables[0].Rows[0]["jm"].ToString() == "")
                     {
@@ -383,13 +380,13 @@ public partial class module_tjcx_sfmx : System.Web.UI.Page
                 }
                 else
                 {
-                    ybje = 0;
+                    sje = 0;
                     wsje = 0;
                     qtje = 0;
-                    ysje = 0;
+                    ysl = 0;
                     jmje = 0;
                 }
-                ssje = ybje + wsje + qtje - jmje;
+                ysje = sje + wsje + qtje - jmje;
 
 
                 strSql2f.Remove(0, strSql2f.Length);
@@ -400,19 +397,19 @@ public partial class module_tjcx_sfmx : System.Web.UI.Page
                 {
                     if (ds2f.Tables[0].Rows[0]["sje"].ToString() == "")
                     {
-                        sfje = 0;
+                        ssje = 0;
                     }
                     else
                     {
-                        sfje = Convert.ToDecimal(ds2f.Tables[0].Rows[0]["sje"].ToString());
+                        ssje = Convert.ToDecimal(ds2f.Tables[0].Rows[0]["sje"].ToString());
                     }
                 }
                 else
                 {
-                    sfje = 0;
+                    ssje = 0;
                 }
 
-                qjje = ssje - sfje;
+                qjje = ysje - ssje;
 
                 strSql2f.Remove(0, strSql2f.Length);
                 ds2f.Clear();
@@ -426,16 +423,16 @@ public partial class module_tjcx_sfmx : System.Web.UI.Page
                 strSql2f.Append("'" + SqlText(ASPxSpinEdit2.Text) + "',");
                 strSql2f.Append("'全年',");
                 strSql2f.Append("'" + SqlText(ds2e.Tables[0].Rows[i]["tjlb"].ToString()) + "',");
-                strSql2f.Append(ysje.ToString() + ",");
-                strSql2f.Append(ybje.ToString() + ",");
+                strSql2f.Append(ysl.ToString() + ",");
+                strSql2f.Append(sje.ToString() + ",");
                 strSql2f.Append(wsje.ToString() + ",");
                 strSql2f.Append(qtje.ToString() + ",");
                 strSql2f.Append(jmje.ToString() + ",");
+                strSql2f.Append(ysje.ToString() + ",");
                 strSql2f.Append(ssje.ToString() + ",");
-                strSql2f.Append(sfje.ToString() + ",");
                 strSql2f.Append(qjje.ToString() + ")");
                 strSql2f.Append(";select @@IDENTITY");
-                Object obj2f = DbHelperSQL.GetSingle(strSql2f.ToString());
+                DbHelperSQL.GetSingle(strSql2f.ToString());
             }
         }
 
@@ -468,7 +465,7 @@ public partial class module_tjcx_sfmx : System.Web.UI.Page
                 strSql3c.Append("'" + SqlText(Session["username"].ToString()) + "'");
                 strSql3c.Append(")");
                 strSql3c.Append(";select @@IDENTITY");
-                Object obj3c = DbHelperSQL.GetSingle(strSql3c.ToString());
+                DbHelperSQL.GetSingle(strSql3c.ToString());
             }
             //删除其明细表
             StringBuilder strSql3d = new StringBuilder();
@@ -495,11 +492,11 @@ public partial class module_tjcx_sfmx : System.Web.UI.Page
                 {
                     if (ds3f.Tables[0].Rows[0]["sje"].ToString() == "")
                     {
-                        ybje = 0;
+                        sje = 0;
                     }
                     else
                     {
-                        ybje = Convert.ToDecimal(ds3f.Tables[0].Rows[0]["sje"].ToString());
+                        sje = Convert.ToDecimal(ds3f.Tables[0].Rows[0]["sje"].ToString());
                     }
                     if (ds3f.Tables[0].Rows[0]["wsje"].ToString() == "")
                     {
@@ -519,11 +516,11 @@ public partial class module_tjcx_sfmx : System.Web.UI.Page
                     }
                     if (ds3f.Tables[0].Rows[0]["ysl"].ToString() == "")
                     {
-                        ysje = 0;
+                        ysl = 0;
                     }
                     else
                     {
-                        ysje = Convert.ToDecimal(ds3f.Tables[0].Rows[0]["ysl"].ToString());
+                        ysl = Convert.ToDecimal(ds3f.Tables[0].Rows[0]["ysl"].ToString());
                     }
                     if (ds3f.Tables[0].Rows[0]["jm"].ToString() == "")
                     {
@@ -536,13 +533,13 @@ public partial class module_tjcx_sfmx : System.Web.UI.Page
                 }
                 else
                 {
-                    ybje = 0;
+                    sje = 0;
                     wsje = 0;
                     qtje = 0;
-                    ysje = 0;
+                    ysl = 0;
                     jmje = 0;
                 }
-                ssje = ybje + wsje + qtje - jmje;
+                ysje = sje + wsje + qtje - jmje;
 
 
                 strSql3f.Remove(0, strSql3f.Length);
@@ -553,19 +550,19 @@ public partial class module_tjcx_sfmx : System.Web.UI.Page
                 {
                     if (ds3f.Tables[0].Rows[0]["sje"].ToString() == "")
                     {
-                        sfje = 0;
+                        ssje = 0;
                     }
                     else
                     {
-                        sfje = Convert.ToDecimal(ds3f.Tables[0].Rows[0]["sje"].ToString());
+                        ssje = Convert.ToDecimal(ds3f.Tables[0].Rows[0]["sje"].ToString());
                     }
                 }
                 else
                 {
-                    sfje = 0;
+                    ssje = 0;
                 }
 
-                qjje = ssje - sfje;
+                qjje = ysje - ssje;
 
                 strSql3f.Remove(0, strSql3f.Length);
                 ds3f.Clear();
@@ -582,16 +579,16 @@ public partial class module_tjcx_sfmx : System.Web.UI.Page
                 // The month row label is the item's text with the month suffix appended, and it is
                 // stored in the category column that the viewer sorts by.
                 strSql3f.Append("'" + SqlText(DropDownList4.Items[i].ToString()) + "月份',");
-                strSql3f.Append(ysje.ToString() + ",");
-                strSql3f.Append(ybje.ToString() + ",");
+                strSql3f.Append(ysl.ToString() + ",");
+                strSql3f.Append(sje.ToString() + ",");
                 strSql3f.Append(wsje.ToString() + ",");
                 strSql3f.Append(qtje.ToString() + ",");
                 strSql3f.Append(jmje.ToString() + ",");
+                strSql3f.Append(ysje.ToString() + ",");
                 strSql3f.Append(ssje.ToString() + ",");
-                strSql3f.Append(sfje.ToString() + ",");
                 strSql3f.Append(qjje.ToString() + ")");
                 strSql3f.Append(";select @@IDENTITY");
-                Object obj3f = DbHelperSQL.GetSingle(strSql3f.ToString());
+                DbHelperSQL.GetSingle(strSql3f.ToString());
             }
         }
 
