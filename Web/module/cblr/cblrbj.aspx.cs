@@ -255,10 +255,10 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
     }
     protected void Button4_Click(object sender, EventArgs e)
     {
-        decimal daishui1 = 0;
-        decimal daishui2 = 0;
-        decimal daishui3 = 0;
-        decimal daishui = 0;
+        decimal ysl1 = 0;
+        decimal ysl2 = 0;
+        decimal ysl3 = 0;
+        decimal pjunitprice = 0;
         decimal shuifei1 = 0;
         decimal shuifei2 = 0;
         decimal shuifei3 = 0;
@@ -277,11 +277,11 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
         decimal hightnum = 0;
         decimal highnum1 = 0;
         string znjlx = "";
-        int num = 0;
+        int ysl = 0;
       
         string rid = "d" + TextBox24.Text+DropDownList8.Text +DropDownList5.Text;
-        int num1 = Convert.ToInt32(TextBox21.Text);
-        int num2 = Convert.ToInt32(TextBox23.Text);
+        int beginnum = Convert.ToInt32(TextBox21.Text);
+        int endnum = Convert.ToInt32(TextBox23.Text);
 
 
 
@@ -294,14 +294,12 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
         sb1.Append("select * from sbinfo where sbinfoid='" + SqlText(DropDownList5.Text) + "'");
         DataSet ds1 = DbHelperSQL.Query(sb1.ToString());
       
-        string oper=ds.Tables[0].Rows[0]["readoperid"].ToString();
         string xcc=ds.Tables[0].Rows[0]["xcc"].ToString();
        
 
         string sfpk = ds.Tables[0].Rows[0]["sfpk"].ToString();
         string jtlx = ds.Tables[0].Rows[0]["jtlx"].ToString();
         int rks = Convert.ToInt32(ds.Tables[0].Rows[0]["rks"].ToString());
-        string yslb = ds1.Tables[0].Rows[0]["yslb"].ToString();
        
         int zdysl = Convert.ToInt32(ds1.Tables[0].Rows[0]["zdysl"].ToString());
 
@@ -310,7 +308,7 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
         StringBuilder sb2 = new StringBuilder();
         sb2.Append("select * from rate where yslx='" + SqlText(TextBox26.Text) + "'");
         DataSet ds2 = DbHelperSQL.Query(sb2.ToString());
-        string qtfy = ds2.Tables[0].Rows[0]["tjlb"].ToString();
+        string tjlb = ds2.Tables[0].Rows[0]["tjlb"].ToString();
 
         StringBuilder sb3 = new StringBuilder();
         sb3.Append("select * from tscssz ");
@@ -362,65 +360,65 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
         }
         if (zdysl > 0)
         {
-            if (zdysl > (num2 - num1))
+            if (zdysl > (endnum - beginnum))
             {
-                num = zdysl;
+                ysl = zdysl;
             }
             else
             {
-                num = num2 - num1;
+                ysl = endnum - beginnum;
             }
         }
         else
         {
-            num = num2 - num1;
+            ysl = endnum - beginnum;
         }
         
         if (jtlx == "普通类型")
         {
            
-            if (num > highnum1)
+            if (ysl > highnum1)
             {
-                daishui1 = hightnum;
-                daishui2 = highnum1 - hightnum;
-                daishui3 = num - highnum1;
+                ysl1 = hightnum;
+                ysl2 = highnum1 - hightnum;
+                ysl3 = ysl - highnum1;
 
-                shuifei1 = daishui1 * unitprice1;
-                shuifei2 = daishui2 * unitprice2;
-                shuifei3 = daishui3 * unitprice3;
+                shuifei1 = ysl1 * unitprice1;
+                shuifei2 = ysl2 * unitprice2;
+                shuifei3 = ysl3 * unitprice3;
 
 
-                wsje = num * wsunitprice;
+                wsje = ysl * wsunitprice;
                 shuifei = shuifei1 + shuifei2 + shuifei3;
-                daishui = num == 0 ? 0 : shuifei / num;
+                pjunitprice = ysl == 0 ? 0 : shuifei / ysl;
 
 
 
             }
-            else if (num > hightnum)
+            else if (ysl > hightnum)
             {
-                daishui1 = hightnum;
-                daishui2 = num - hightnum;
+                ysl1 = hightnum;
+                ysl2 = ysl - hightnum;
 
 
-                shuifei1 = daishui1 * unitprice1;
-                shuifei2 = daishui2 * unitprice2;
+                shuifei1 = ysl1 * unitprice1;
+                shuifei2 = ysl2 * unitprice2;
 
-                wsje = num * wsunitprice;
+                wsje = ysl * wsunitprice;
                 shuifei = shuifei1 + shuifei2;
-                daishui = num == 0 ? 0 : shuifei / num;
+                pjunitprice = ysl == 0 ? 0 : shuifei / ysl;
 
             }
             else
             {
-                daishui1 = num;
+                ysl1 = ysl;
 
 
-                shuifei1 = daishui1 * unitprice1;
+                shuifei1 = ysl1 * unitprice1;
 
-                wsje = num * wsunitprice;
+                wsje = ysl * wsunitprice;
                 shuifei = shuifei1;
-                daishui = num == 0 ? 0 : shuifei / num;
+                pjunitprice = ysl == 0 ? 0 : shuifei / ysl;
             }
          }
         if (jtlx == "居民生活用水合表用户")
@@ -428,44 +426,44 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
            
             unitprice1 = unitprice1 + hbjj;
            
-            daishui1 = num;
+            ysl1 = ysl;
 
 
-            shuifei1 = daishui1 * unitprice1;
+            shuifei1 = ysl1 * unitprice1;
 
-            wsje = num * wsunitprice;
+            wsje = ysl * wsunitprice;
             shuifei = shuifei1;
-            daishui = num == 0 ? 0 : shuifei / num;
+            pjunitprice = ysl == 0 ? 0 : shuifei / ysl;
             
         }
         if (jtlx == "以人为单位的集体用户")
         {
            
             hightnum = rks * tzl;        
-            if (num > hightnum)
+            if (ysl > hightnum)
             {
-                daishui1 = hightnum;
-                daishui2 = num - hightnum;
+                ysl1 = hightnum;
+                ysl2 = ysl - hightnum;
 
 
-                shuifei1 = daishui1 * unitprice1;
-                shuifei2 = daishui2 * unitprice2;
+                shuifei1 = ysl1 * unitprice1;
+                shuifei2 = ysl2 * unitprice2;
 
-                wsje = num * wsunitprice;
+                wsje = ysl * wsunitprice;
                 shuifei = shuifei1 + shuifei2;
-                daishui = num == 0 ? 0 : shuifei / num;
+                pjunitprice = ysl == 0 ? 0 : shuifei / ysl;
 
             }
             else
             {
-                daishui1 = num;
+                ysl1 = ysl;
 
 
-                shuifei1 = daishui1 * unitprice1;
+                shuifei1 = ysl1 * unitprice1;
 
-                wsje = num * wsunitprice;
+                wsje = ysl * wsunitprice;
                 shuifei = shuifei1;
-                daishui = num == 0 ? 0 : shuifei / num;
+                pjunitprice = ysl == 0 ? 0 : shuifei / ysl;
             }
         }    
         
@@ -476,77 +474,77 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
                 hightnum =hightnum+((rks-rkjs)*tzl);
                 highnum1 =highnum1+((rks-rkjs)*tzl);
             }
-            if (num > highnum1)
+            if (ysl > highnum1)
             {
-                daishui1 = hightnum;
-                daishui2 = highnum1 - hightnum;
-                daishui3 = num - highnum1;
+                ysl1 = hightnum;
+                ysl2 = highnum1 - hightnum;
+                ysl3 = ysl - highnum1;
 
-                shuifei1 = daishui1 * unitprice1;
-                shuifei2 = daishui2 * unitprice2;
-                shuifei3 = daishui3 * unitprice3;
+                shuifei1 = ysl1 * unitprice1;
+                shuifei2 = ysl2 * unitprice2;
+                shuifei3 = ysl3 * unitprice3;
 
 
-                wsje = num * wsunitprice;
+                wsje = ysl * wsunitprice;
                 shuifei = shuifei1 + shuifei2 + shuifei3;
-                daishui = num == 0 ? 0 : shuifei / num;
+                pjunitprice = ysl == 0 ? 0 : shuifei / ysl;
 
 
 
             }
-            else if (num > hightnum)
+            else if (ysl > hightnum)
             {
-                daishui1 = hightnum;
-                daishui2 = num - hightnum;
+                ysl1 = hightnum;
+                ysl2 = ysl - hightnum;
 
 
-                shuifei1 = daishui1 * unitprice1;
-                shuifei2 = daishui2 * unitprice2;
+                shuifei1 = ysl1 * unitprice1;
+                shuifei2 = ysl2 * unitprice2;
 
-                wsje = num * wsunitprice;
+                wsje = ysl * wsunitprice;
                 shuifei = shuifei1 + shuifei2;
-                daishui = num == 0 ? 0 : shuifei / num;
+                pjunitprice = ysl == 0 ? 0 : shuifei / ysl;
 
             }
             else
             {
-                daishui1 = num;
+                ysl1 = ysl;
 
 
-                shuifei1 = daishui1 * unitprice1;
+                shuifei1 = ysl1 * unitprice1;
 
-                wsje = num * wsunitprice;
+                wsje = ysl * wsunitprice;
                 shuifei = shuifei1;
-                daishui = num == 0 ? 0 : shuifei / num;
+                pjunitprice = ysl == 0 ? 0 : shuifei / ysl;
             }
             if (sfpk == "√")
             {
                 if (sfxs == "√")
                 {
-                    if (num > jmysl)
+                    if (ysl > jmysl)
                     {
                         ytfy = jmysl * unitprice1 + wsunitprice * jmysl;
                     }
                     else
                     {
-                        ytfy = num * unitprice1 + wsunitprice * num;
+                        ytfy = ysl * unitprice1 + wsunitprice * ysl;
                     }
                 }
                 else
                 {
-                    if (num > jmysl)
+                    if (ysl > jmysl)
                     {
                         shuifei = shuifei - (jmysl * unitprice1);
                         shuifei1 = shuifei1 - (jmysl * unitprice1);
                         wsje = wsje - (wsunitprice * jmysl);
-                        daishui = num == 0 ? 0 : shuifei / num;
+                        pjunitprice = ysl == 0 ? 0 : shuifei / ysl;
                     }
                     else
                     {
-                        shuifei = new decimal(0);
-                        shuifei1 = new decimal(0);
-                        wsje = new decimal(0);
-                        daishui = new decimal(0);
+                        shuifei = 0;
+                        shuifei1 = 0;
+                        wsje = 0;
+                        pjunitprice = 0;
                     }
                 }
 
@@ -597,10 +595,10 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
                 }
                 if (ds12.Tables[0].Rows[i]["qtlx"].ToString() == "水量*比例")
                 {
-                    qtprice = qtprice + (Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString()) * num);
-                    qt = qt + "☆" + ds12.Tables[0].Rows[i]["qtname"].ToString() + (Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString()) * num) + "元";
+                    qtprice = qtprice + (Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString()) * ysl);
+                    qt = qt + "☆" + ds12.Tables[0].Rows[i]["qtname"].ToString() + (Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString()) * ysl) + "元";
                     qtname = ds12.Tables[0].Rows[i]["qtname"].ToString();
-                    sb15.Append((Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString()) * num) + ",");
+                    sb15.Append((Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString()) * ysl) + ",");
                 }
                 sb15.Append("'" + SqlText(qtname) + "',");
                 sb15.Append("'',");
@@ -623,8 +621,8 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
         sb13.Append("'" + SqlText(TextBox6.Text) + "',");
         sb13.Append("'" + SqlText(DropDownList5.Text) + "',");
         sb13.Append("'" + SqlText(ASPxDateEdit1.Text) + "',");
-        sb13.Append(num1 + ",");
-        sb13.Append(num2 + ",");
+        sb13.Append(beginnum + ",");
+        sb13.Append(endnum + ",");
         sb13.Append("'" + SqlText(TextBox24.Text) + "',");
         sb13.Append("'" + SqlText(DropDownList8.Text) + "',");
         sb13.Append("'" + SqlText(Session["username"].ToString()) + "',");        
@@ -642,16 +640,16 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
         sb13.Append("'" + SqlText(jtlx) + "',");
         sb13.Append(ytfy + ",");
         sb13.Append(wsje + ",");
-        sb13.Append("'" + SqlText(qtfy) + "',");
+        sb13.Append("'" + SqlText(tjlb) + "',");
         sb13.Append("'" + SqlText(qt) + "',");
         sb13.Append(qtprice + ",");
         sb13.Append("'" + SqlText(TextBox7.Text) + "',");
         sb13.Append("'" + SqlText(TextBox28.Text) + "',");
 
-        sb13.Append(daishui1 + ",");
-        sb13.Append(daishui2 + ",");
-        sb13.Append(daishui3 + ",");
-        sb13.Append(num + ",");
+        sb13.Append(ysl1 + ",");
+        sb13.Append(ysl2 + ",");
+        sb13.Append(ysl3 + ",");
+        sb13.Append(ysl + ",");
         sb13.Append(shuifei1 + ",");
         sb13.Append(shuifei2 + ",");
         sb13.Append(shuifei3 + ",");
@@ -659,7 +657,7 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
         sb13.Append(jm + ",");
         sb13.Append("'" + SqlText(TextBox10.Text) + "',");
         sb13.Append("'" + SqlText(znjlx) + "',");
-        sb13.Append(daishui + ",");
+        sb13.Append(pjunitprice + ",");
         sb13.Append("'" + SqlText(xcc) + "'");
         sb13.Append(")");
         sb13.Append(";select @@IDENTITY");
@@ -669,7 +667,7 @@ public partial class module_cblr_cblrbj : System.Web.UI.Page
         
         StringBuilder sb16 = new StringBuilder();
         sb16.Append("update sbinfo set ");
-        sb16.Append("defaultnum=" + num2 + ",");
+        sb16.Append("defaultnum=" + endnum + ",");
         sb16.Append("ssyear='" + SqlText(TextBox24.Text) + "',");
         sb16.Append("ssmonth='" + SqlText(DropDownList8.Text) + "'");
 

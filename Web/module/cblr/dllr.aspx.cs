@@ -99,14 +99,14 @@ public class module_cblr_dllr : System.Web.UI.Page
             string znjlx = "";
             Decimal qtjg = 0;
             int jsysl = 0;
-            int ysl = System.Convert.ToInt32(ds8.Tables[0].Rows[i]["ysdl"].ToString());
+            int ysdl = System.Convert.ToInt32(ds8.Tables[0].Rows[i]["ysdl"].ToString());
             // The same rid, "d" + year + month + meter id, is written to both the qtdata rows and
             // the data row. This is what ties the extra fees to the reading.
             string rid = "d" + Session["syear"].ToString() + Session["smonth"].ToString() + ds8.Tables[0].Rows[i]["sbinfoid"].ToString();
             int beginnum = System.Convert.ToInt32(ds8.Tables[0].Rows[i]["defaultnum"].ToString());
             // No reading is typed in. The end reading is always the stored base reading plus the
             // fixed quantity ysdl.
-            int endnum = beginnum + ysl;
+            int endnum = beginnum + ysdl;
             strSql1.Remove(0, strSql1.Length);
             strSql1.Append("select * from client where useraccount='" + SqlStr(ds8.Tables[0].Rows[i]["useraccount"].ToString()) + "'");
             ds1 = DbHelperSQL.Query(strSql1.ToString());
@@ -116,7 +116,6 @@ public class module_cblr_dllr : System.Web.UI.Page
             // Client, meter and rate lookups assume at least one matching row. An empty result
             // throws on Rows[0]. Convert.ToInt32 and Convert.ToDecimal throw on empty or
             // non-numeric text.
-            string readoper = ds1.Tables[0].Rows[0]["readoperid"].ToString();
             string xcc = ds1.Tables[0].Rows[0]["xcc"].ToString();
             string rsfpk = ds1.Tables[0].Rows[0]["sfpk"].ToString();
             string rjtlx = ds1.Tables[0].Rows[0]["jtlx"].ToString();
@@ -126,7 +125,7 @@ public class module_cblr_dllr : System.Web.UI.Page
             strSql6.Remove(0, strSql6.Length);
             strSql6.Append("select * from rate where yslx='" + SqlStr(ds8.Tables[0].Rows[i]["yslb"].ToString()) + "'");
             ds9 = DbHelperSQL.Query(strSql6.ToString());
-            string wsmxfl = ds9.Tables[0].Rows[0]["tjlb"].ToString();
+            string tjlb = ds9.Tables[0].Rows[0]["tjlb"].ToString();
             strSql10.Remove(0, strSql10.Length);
             strSql10.Append("select * from tscssz ");
             // tscssz is read once per meter, and only its first row is used. rkjs, tzl, jmysl,
@@ -138,7 +137,7 @@ public class module_cblr_dllr : System.Web.UI.Page
             decimal hbjj = System.Convert.ToDecimal(ds10.Tables[0].Rows[0]["hbjj"].ToString());
             string sfxs = ds10.Tables[0].Rows[0]["sfxs"].ToString();
             // When the client's gxfl is "启用", the client's own prices and thresholds are used
-            // instead of the rate table. The rate row is still read for tjlb (wsmxfl).
+            // instead of the rate table. The rate row is still read for tjlb.
             if (ds1.Tables[0].Rows[0]["gxfl"].ToString() == "启用")
             {
                 gxfl = "启用";
@@ -413,7 +412,7 @@ public class module_cblr_dllr : System.Web.UI.Page
             strSql7.Append("'" + SqlStr(rjtlx) + "',");
             strSql7.Append(ytfy + ",");
             strSql7.Append(wsje + ",");
-            strSql7.Append("'" + SqlStr(wsmxfl) + "',");
+            strSql7.Append("'" + SqlStr(tjlb) + "',");
             strSql7.Append("'" + SqlStr(qt) + "',");
             strSql7.Append(qtjg + ",");
             strSql7.Append("'" + SqlStr(ds8.Tables[0].Rows[i]["address"].ToString()) + "',");

@@ -154,8 +154,7 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
         {
             Response.Write(MessageBox.Show("水表编号，起始数，终止数不能空!")); SetFocus(TextBox23); return;
         }
-        // A reading equal to the start is allowed, but it gives zero usage, and the average-price
-        // division in Button4 then throws unless a minimum usage applies.
+        // A reading equal to the start is allowed; it gives zero usage.
         if (Convert.ToInt32(TextBox23.Text) < Convert.ToInt32(TextBox21.Text))
         {
             Response.Write(MessageBox.Show("终止数不能小于起始数!")); return;
@@ -209,17 +208,17 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
         decimal charge2 = 0;
         decimal charge3 = 0;
         decimal charge = 0;
-        decimal charge11 = 0;
-        decimal charge22 = 0;
-        decimal charge33 = 0;
+        decimal ysl1 = 0;
+        decimal ysl2 = 0;
+        decimal ysl3 = 0;
         decimal wsje = 0;
         decimal ytfy = 0;
         decimal qtprice = 0;
-        decimal wsyh = 0;
+        decimal jm = 0;
         decimal pjunitprice = 0;
         string strqtprice = "";
-        string strqt = "";
-        string strqtzh = "";
+        string gxfl = "";
+        string qtname = "";
         decimal unitprice1 = 0;
         decimal unitprice2 = 0;
         decimal unitprice3 = 0;
@@ -227,7 +226,7 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
         decimal hightnum = 0;
         decimal highnum1 = 0;
         string znjlx = "";
-        int zy = 0;
+        int ysl = 0;
         // This is the same key format as the duplicate check in Button1_Click.
         string rid = "d" + TextBox24.Text + DropDownList8.Text + DropDownList5.Text;
         int beginnum = Convert.ToInt32(TextBox21.Text);
@@ -238,33 +237,31 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
         StringBuilder strSql5 = new StringBuilder();
         strSql5.Append("select * from sbinfo where sbinfoid='" + SqlValue(DropDownList5.Text) + "'");
         DataSet ds5 = DbHelperSQL.Query(strSql5.ToString());
-        string readoperid = ds8.Tables[0].Rows[0]["readoperid"].ToString();
         string xcc = ds8.Tables[0].Rows[0]["xcc"].ToString();
         string sfpk = ds8.Tables[0].Rows[0]["sfpk"].ToString();
         string jtlx = ds8.Tables[0].Rows[0]["jtlx"].ToString();
         // A customer head count that is empty or not numeric throws here.
         int rks = Convert.ToInt32(ds8.Tables[0].Rows[0]["rks"].ToString());
-        string yslb = ds5.Tables[0].Rows[0]["yslb"].ToString();
         // zdysl is the minimum billable usage. Zero or less turns it off.
-        int zdjf = Convert.ToInt32(ds5.Tables[0].Rows[0]["zdysl"].ToString());
+        int zdysl = Convert.ToInt32(ds5.Tables[0].Rows[0]["zdysl"].ToString());
         StringBuilder strSql1 = new StringBuilder();
         strSql1.Append("select * from rate where yslx='" + SqlValue(TextBox26.Text) + "'");
         DataSet ds1 = DbHelperSQL.Query(strSql1.ToString());
-        string yjlb = ds1.Tables[0].Rows[0]["tjlb"].ToString();
+        string tjlb = ds1.Tables[0].Rows[0]["tjlb"].ToString();
         StringBuilder strSql9 = new StringBuilder();
         // Only the first row of tscssz is read for the global parameters.
         strSql9.Append("select * from tscssz " );
         DataSet ds9 = DbHelperSQL.Query(strSql9.ToString());
         int rkjs = Convert.ToInt32(ds9.Tables[0].Rows[0]["rkjs"].ToString());
         decimal tzl = Convert.ToDecimal(ds9.Tables[0].Rows[0]["tzl"].ToString());
-        decimal mysl = Convert.ToDecimal(ds9.Tables[0].Rows[0]["jmysl"].ToString());
+        decimal jmysl = Convert.ToDecimal(ds9.Tables[0].Rows[0]["jmysl"].ToString());
         decimal hbjj = Convert.ToDecimal(ds9.Tables[0].Rows[0]["hbjj"].ToString());
-        string xs = ds9.Tables[0].Rows[0]["sfxs"].ToString();
+        string sfxs = ds9.Tables[0].Rows[0]["sfxs"].ToString();
         // Personal rates use the client row's own prices and thresholds. Note that this row's
         // first threshold column is named hightnum, while the rate table's is highnum.
         if (ds8.Tables[0].Rows[0]["gxfl"].ToString() == "启用")
         {
-            strqt = "启用";
+            gxfl = "启用";
             unitprice1 = Convert.ToDecimal(ds8.Tables[0].Rows[0]["unitprice1"].ToString());
             unitprice2 = Convert.ToDecimal(ds8.Tables[0].Rows[0]["unitprice2"].ToString());
             unitprice3 = Convert.ToDecimal(ds8.Tables[0].Rows[0]["unitprice3"].ToString());
@@ -278,7 +275,7 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
             StringBuilder strSql2 = new StringBuilder();
             strSql2.Append("select * from rate where yslx='" + SqlValue(TextBox26.Text) + "'");
             DataSet ds2 = DbHelperSQL.Query(strSql2.ToString());
-            strqt = "";
+            gxfl = "";
             unitprice1 = Convert.ToDecimal(ds2.Tables[0].Rows[0]["unitprice1"].ToString());
             unitprice2 = Convert.ToDecimal(ds2.Tables[0].Rows[0]["unitprice2"].ToString());
             unitprice3 = Convert.ToDecimal(ds2.Tables[0].Rows[0]["unitprice3"].ToString());
@@ -288,20 +285,20 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
             znjlx = ds2.Tables[0].Rows[0]["znjlx"].ToString();
         }
 
-        if (TextBox11.Text == "") { wsyh = 0; } else { wsyh = Convert.ToDecimal(TextBox11.Text); }
+        if (TextBox11.Text == "") { jm = 0; } else { jm = Convert.ToDecimal(TextBox11.Text); }
 
         // Billed usage is the larger of the minimum and the reading difference. For example, with
         // a minimum of 5 and readings 100→103, the bill is for 5 units.
-        if (zdjf > 0)
+        if (zdysl > 0)
         {
-            if (zdjf > (endnum - beginnum))
+            if (zdysl > (endnum - beginnum))
             {
-                zy = zdjf;
+                ysl = zdysl;
             }
-            else { zy = endnum - beginnum; }
+            else { ysl = endnum - beginnum; }
         }
         else
-        { zy = endnum - beginnum; }
+        { ysl = endnum - beginnum; }
 
         // Each customer type sets thresholds differently. A type matching none of the four names
         // leaves every charge at zero.
@@ -310,37 +307,37 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
 
             // Usage is split across tiers. For example, with thresholds 10 and 20 and usage 25,
             // the tiers hold 10, 10 and 5 units.
-            if (zy > highnum1)
+            if (ysl > highnum1)
             {
-                charge11 = hightnum;
-                charge22 = highnum1 - hightnum;
-                charge33 = zy - highnum1;
-                charge1 = charge11 * unitprice1;
-                charge2 = charge22 * unitprice2;
-                charge3 = charge33 * unitprice3;
-                wsje = zy * wsunitprice;
+                ysl1 = hightnum;
+                ysl2 = highnum1 - hightnum;
+                ysl3 = ysl - highnum1;
+                charge1 = ysl1 * unitprice1;
+                charge2 = ysl2 * unitprice2;
+                charge3 = ysl3 * unitprice3;
+                wsje = ysl * wsunitprice;
                 charge = charge1 + charge2 + charge3;
-                // Every branch divides by zy; zero billed usage gives an average price of 0.
-                pjunitprice = zy == 0 ? 0 : charge / zy;
+                // Every branch divides by ysl; zero billed usage gives an average price of 0.
+                pjunitprice = ysl == 0 ? 0 : charge / ysl;
 
             }
-            else if (zy > hightnum)
+            else if (ysl > hightnum)
             {
-                charge11 = hightnum;
-                charge22 = zy - hightnum;
-                charge1 = charge11 * unitprice1;
-                charge2 = charge22 * unitprice2;
-                wsje = zy * wsunitprice;
+                ysl1 = hightnum;
+                ysl2 = ysl - hightnum;
+                charge1 = ysl1 * unitprice1;
+                charge2 = ysl2 * unitprice2;
+                wsje = ysl * wsunitprice;
                 charge = charge1 + charge2;
-                pjunitprice = zy == 0 ? 0 : charge / zy;
+                pjunitprice = ysl == 0 ? 0 : charge / ysl;
             }
             else
             {
-                charge11 = zy;
-                charge1 = charge11 * unitprice1;
-                wsje = zy * wsunitprice;
+                ysl1 = ysl;
+                charge1 = ysl1 * unitprice1;
+                wsje = ysl * wsunitprice;
                 charge = charge1;
-                pjunitprice = zy == 0 ? 0 : charge / zy;
+                pjunitprice = ysl == 0 ? 0 : charge / ysl;
             }
         }
 
@@ -349,11 +346,11 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
         if (jtlx == "居民生活用水合表用户")
         {
             unitprice1 = unitprice1 + hbjj;
-            charge11 = zy;
-            charge1 = charge11 * unitprice1;
-            wsje = zy * wsunitprice;
+            ysl1 = ysl;
+            charge1 = ysl1 * unitprice1;
+            wsje = ysl * wsunitprice;
             charge = charge1;
-            pjunitprice = zy == 0 ? 0 : charge / zy;
+            pjunitprice = ysl == 0 ? 0 : charge / ysl;
         }
 
         if (jtlx == "以人为单位的集体用户")
@@ -362,23 +359,23 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
             // The tier-1 limit scales with head count. For example, 4 people × tzl 3 gives 12
             // units at the first price.
             hightnum = rks * tzl;
-            if (zy > hightnum)
+            if (ysl > hightnum)
             {
-                charge11 = hightnum;
-                charge22 = zy - hightnum;
-                charge1 = charge11 * unitprice1;
-                charge2 = charge22 * unitprice2;
-                wsje = zy * wsunitprice;
+                ysl1 = hightnum;
+                ysl2 = ysl - hightnum;
+                charge1 = ysl1 * unitprice1;
+                charge2 = ysl2 * unitprice2;
+                wsje = ysl * wsunitprice;
                 charge = charge1 + charge2;
-                pjunitprice = zy == 0 ? 0 : charge / zy;
+                pjunitprice = ysl == 0 ? 0 : charge / ysl;
             }
             else
             {
-                charge11 = zy;
-                charge1 = charge11 * unitprice1;
-                wsje = zy * wsunitprice;
+                ysl1 = ysl;
+                charge1 = ysl1 * unitprice1;
+                wsje = ysl * wsunitprice;
                 charge = charge1;
-                pjunitprice = zy == 0 ? 0 : charge / zy;
+                pjunitprice = ysl == 0 ? 0 : charge / ysl;
             }
 
         }
@@ -395,64 +392,64 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
                 highnum1 = highnum1 + (rks - rkjs) * tzl;
             }
 
-            if (zy > highnum1)
+            if (ysl > highnum1)
             {
-                charge11 = hightnum;
-                charge22 = highnum1 - hightnum;
-                charge33 = zy - highnum1;
-                charge1 = charge11 * unitprice1;
-                charge2 = charge22 * unitprice2;
-                charge3 = charge33 * unitprice3;
-                wsje = zy * wsunitprice;
+                ysl1 = hightnum;
+                ysl2 = highnum1 - hightnum;
+                ysl3 = ysl - highnum1;
+                charge1 = ysl1 * unitprice1;
+                charge2 = ysl2 * unitprice2;
+                charge3 = ysl3 * unitprice3;
+                wsje = ysl * wsunitprice;
                 charge = charge1 + charge2 + charge3;
-                pjunitprice = zy == 0 ? 0 : charge / zy;
+                pjunitprice = ysl == 0 ? 0 : charge / ysl;
             }
-            else if (zy > hightnum)
+            else if (ysl > hightnum)
             {
-                charge11 = hightnum;
-                charge22 = zy - hightnum;
-                charge1 = charge11 * unitprice1;
-                charge2 = charge22 * unitprice2;
-                wsje = zy * wsunitprice;
+                ysl1 = hightnum;
+                ysl2 = ysl - hightnum;
+                charge1 = ysl1 * unitprice1;
+                charge2 = ysl2 * unitprice2;
+                wsje = ysl * wsunitprice;
                 charge = charge1 + charge2;
-                pjunitprice = zy == 0 ? 0 : charge / zy;
+                pjunitprice = ysl == 0 ? 0 : charge / ysl;
             }
             else
             {
-                charge11 = zy;
-                charge1 = charge11 * unitprice1;
-                wsje = zy * wsunitprice;
+                ysl1 = ysl;
+                charge1 = ysl1 * unitprice1;
+                wsje = ysl * wsunitprice;
                 charge = charge1;
-                pjunitprice = zy == 0 ? 0 : charge / zy;
+                pjunitprice = ysl == 0 ? 0 : charge / ysl;
             }
-            // For hardship customers, up to mysl units are free of both water and sewage price at
+            // For hardship customers, up to jmysl units are free of both water and sewage price at
             // tier-1 rates.
             if (sfpk == "√")
             {
                 // When sfxs is "√", the charges stay in full and the free amount is only recorded
                 // in ytfy. Otherwise it is taken straight off the charges.
-                if (xs == "√")
+                if (sfxs == "√")
                 {
-                    if (zy > mysl)
+                    if (ysl > jmysl)
                     {
-                        ytfy = mysl * unitprice1 + wsunitprice * mysl;
+                        ytfy = jmysl * unitprice1 + wsunitprice * jmysl;
                     }
                     else
                     {
-                        ytfy = zy * unitprice1 + wsunitprice * zy;
+                        ytfy = ysl * unitprice1 + wsunitprice * ysl;
                     }
                 }
                 else
                 {
-                    if (zy > mysl)
+                    if (ysl > jmysl)
                     {
                         // The free amount is taken only from tier 1 and the sewage fee. For
-                        // example, with mysl 5, unitprice1 2 and sewage 1, the water charge drops
+                        // example, with jmysl 5, unitprice1 2 and sewage 1, the water charge drops
                         // by 10 and sewage by 5.
-                        charge = charge - mysl * unitprice1;
-                        charge1 = charge1 - mysl * unitprice1;
-                        wsje = wsje - mysl * wsunitprice;
-                        pjunitprice = zy == 0 ? 0 : charge / zy;
+                        charge = charge - jmysl * unitprice1;
+                        charge1 = charge1 - jmysl * unitprice1;
+                        wsje = wsje - jmysl * wsunitprice;
+                        pjunitprice = ysl == 0 ? 0 : charge / ysl;
                     }
                     else
                     {
@@ -494,26 +491,26 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
                 {
                     qtprice = qtprice + Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString());
                     strqtprice = strqtprice + "☆" + ds12.Tables[0].Rows[i]["qtname"].ToString() + ds12.Tables[0].Rows[i]["qtprice"].ToString() + "元";
-                    // strqtzh always holds the name of the fee being inserted, because it is
+                    // qtname always holds the name of the fee being inserted, because it is
                     // reassigned inside each type branch.
-                    strqtzh = ds12.Tables[0].Rows[i]["qtname"].ToString();
+                    qtname = ds12.Tables[0].Rows[i]["qtname"].ToString();
                     strSql13.Append(ds12.Tables[0].Rows[i]["qtprice"].ToString() + ",");
                 }
                 if (ds12.Tables[0].Rows[i]["qtlx"].ToString() == "水费*比例")
                 {
                     qtprice = qtprice + Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString()) * charge;
                     strqtprice = strqtprice + "☆" + ds12.Tables[0].Rows[i]["qtname"].ToString() + (Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString()) * charge).ToString() + "元";
-                    strqtzh = ds12.Tables[0].Rows[i]["qtname"].ToString();
+                    qtname = ds12.Tables[0].Rows[i]["qtname"].ToString();
                     strSql13.Append((Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString()) * charge).ToString() + ",");
                 }
                 if (ds12.Tables[0].Rows[i]["qtlx"].ToString() == "水量*比例")
                 {
-                    qtprice = qtprice + Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString()) * zy;
-                    strqtprice = strqtprice + "☆" + ds12.Tables[0].Rows[i]["qtname"].ToString() + (Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString()) * zy).ToString() + "元";
-                    strqtzh = ds12.Tables[0].Rows[i]["qtname"].ToString();
-                    strSql13.Append((Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString()) * zy).ToString() + ",");
+                    qtprice = qtprice + Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString()) * ysl;
+                    strqtprice = strqtprice + "☆" + ds12.Tables[0].Rows[i]["qtname"].ToString() + (Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString()) * ysl).ToString() + "元";
+                    qtname = ds12.Tables[0].Rows[i]["qtname"].ToString();
+                    strSql13.Append((Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString()) * ysl).ToString() + ",");
                 }
-                strSql13.Append("'" + SqlValue(strqtzh) + "',");
+                strSql13.Append("'" + SqlValue(qtname) + "',");
                 strSql13.Append("'',");
                 strSql13.Append("'" + SqlValue(ASPxDateEdit1.Text) + "',");
                 strSql13.Append("'托收',");
@@ -548,7 +545,7 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
         strSql11.Append("'" + SqlValue(Session["username"].ToString()) + "',");  //oper
         strSql11.Append("'" + SqlValue(TextBox26.Text) + "',");  //typename
         strSql11.Append("'" + SqlValue(TextBox27.Text) + "',"); //readoper
-        strSql11.Append("'" + strqt + "',");  //gxfl
+        strSql11.Append("'" + gxfl + "',");  //gxfl
         strSql11.Append("'',");  //ispay 
         strSql11.Append(unitprice1 + ","); ;  //unitprice1
         strSql11.Append(unitprice2 + ",");//unitprice2
@@ -560,22 +557,22 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
         strSql11.Append("'" + SqlValue(jtlx) + "',");  //rjtlx   
         strSql11.Append(ytfy + ",");  //ytfy   
         strSql11.Append(wsje + ",");  //wsje
-        strSql11.Append("'" + SqlValue(yjlb) + "',");  //tjlb   
+        strSql11.Append("'" + SqlValue(tjlb) + "',");  //tjlb   
         strSql11.Append("'" + SqlValue(strqtprice) + "',");  //qt     
         strSql11.Append(qtprice + ",");  //qtprice
         strSql11.Append("'" + SqlValue(TextBox7.Text) + "',");  //adress
         strSql11.Append("'" + SqlValue(TextBox28.Text) + "',");  //areaname
-        strSql11.Append(charge11 + ",");  //ysl1
-        strSql11.Append(charge22 + ",");  //ysl2
-        strSql11.Append(charge33 + ",");  //ysl3
-        strSql11.Append(zy + ",");  //ysl
+        strSql11.Append(ysl1 + ",");  //ysl1
+        strSql11.Append(ysl2 + ",");  //ysl2
+        strSql11.Append(ysl3 + ",");  //ysl3
+        strSql11.Append(ysl + ",");  //ysl
         strSql11.Append(charge1 + ",");  //sje1
         strSql11.Append(charge2 + ",");  //sje2
         strSql11.Append(charge3 + ",");  //sje3    
         strSql11.Append(charge + ",");  //sje    
         // The discount amount from TextBox11 is only stored here; none of the charges above
         // subtract it.
-        strSql11.Append(wsyh + ",");  //jm   
+        strSql11.Append(jm + ",");  //jm   
         strSql11.Append("'" + SqlValue(TextBox10.Text) + "',");  //jmbz
         strSql11.Append("'" + SqlValue(znjlx) + "',");  //znjlx
         strSql11.Append(pjunitprice + ",");  //pjunitprice  
