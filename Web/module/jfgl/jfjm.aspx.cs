@@ -130,11 +130,11 @@ public partial class module_jfgl_jfjm : System.Web.UI.Page
                 decimal bczhnjzj = 0;
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
-                    DateTime iSeconds;
-                    DateTime cSeconds;
-                    iSeconds = System.DateTime.Now;
-                    cSeconds = Convert.ToDateTime(ds.Tables[0].Rows[i]["writedate"].ToString());
-                    string zhih = Convert.ToString(iSeconds.Date - cSeconds.Date);
+                    DateTime dtNow;
+                    DateTime writedate;
+                    dtNow = System.DateTime.Now;
+                    writedate = Convert.ToDateTime(ds.Tables[0].Rows[i]["writedate"].ToString());
+                    string zhih = Convert.ToString(dtNow.Date - writedate.Date);
                     if (zhih.IndexOf(".") > 0)
                     {
                         zhih = zhih.Substring(0, zhih.IndexOf("."));
@@ -153,13 +153,11 @@ public partial class module_jfgl_jfjm : System.Web.UI.Page
                         bczhnjzj = 0;
                         if (ds.Tables[0].Rows[i]["znjlx"].ToString() == "费用X天数X比例")
                         {
-                            decimal znjjsyjaa = zhnjjsyj * (decimal)ts * bl;
-                            bczhnjzj = Convert.ToDecimal(znjjsyjaa.ToString("f2"));
+                            bczhnjzj = Convert.ToDecimal((zhnjjsyj * ts * bl).ToString("f2"));
                         }
                         if (ds.Tables[0].Rows[i]["znjlx"].ToString() == "水费X天数X比例")
                         {
-                            decimal znjjsyjaa = sfje * (decimal)ts * bl;
-                            bczhnjzj = Convert.ToDecimal(znjjsyjaa.ToString("f2"));
+                            bczhnjzj = Convert.ToDecimal((sfje * ts * bl).ToString("f2"));
                         }
                     }
                     else

@@ -124,8 +124,8 @@ public partial class module_jfgl_pljf : System.Web.UI.Page
         StringBuilder strSql0 = new StringBuilder();
         strSql0.Append("select * from tscssz");
         DataSet myDs0 = DbHelperSQL.Query(strSql0.ToString());
-        int qx0 = Convert.ToInt32(myDs0.Tables[0].Rows[0]["znjts"].ToString());
-        decimal qbl0 = Convert.ToDecimal(myDs0.Tables[0].Rows[0]["znjbl"].ToString());
+        int znjts = Convert.ToInt32(myDs0.Tables[0].Rows[0]["znjts"].ToString());
+        decimal znjbl = Convert.ToDecimal(myDs0.Tables[0].Rows[0]["znjbl"].ToString());
         decimal caccountbz = 0;
 
         DataSet ds = DbHelperSQL.Query(Label3.Text);
@@ -156,19 +156,18 @@ public partial class module_jfgl_pljf : System.Web.UI.Page
             {
                 time = "0";
             }
-            if (Convert.ToInt32(time) - (qx0) > 0)
+            if (Convert.ToInt32(time) - (znjts) > 0)
             {
-                int a0 = Convert.ToInt32(time);
-                decimal b0 = Convert.ToDecimal(ds.Tables[0].Rows[i]["sje"].ToString());
-                decimal c0 = Convert.ToDecimal(ds.Tables[0].Rows[i]["sje"].ToString()) + Convert.ToDecimal(ds.Tables[0].Rows[i]["wsje"].ToString()) + Convert.ToDecimal(ds.Tables[0].Rows[i]["qtprice"].ToString()) - Convert.ToDecimal(ds.Tables[0].Rows[i]["jm"].ToString());
+                int ts = Convert.ToInt32(time);
+                decimal sfje = Convert.ToDecimal(ds.Tables[0].Rows[i]["sje"].ToString());
+                decimal zhnjjsyj = Convert.ToDecimal(ds.Tables[0].Rows[i]["sje"].ToString()) + Convert.ToDecimal(ds.Tables[0].Rows[i]["wsje"].ToString()) + Convert.ToDecimal(ds.Tables[0].Rows[i]["qtprice"].ToString()) - Convert.ToDecimal(ds.Tables[0].Rows[i]["jm"].ToString());
                 if (ds.Tables[0].Rows[i]["znjlx"].ToString() == "费用X天数X比例")
                 {
-                    decimal a = c0 * a0 * qbl0;
-                    znjje = Convert.ToDecimal(a.ToString("f2"));
+                    znjje = Convert.ToDecimal((zhnjjsyj * ts * znjbl).ToString("f2"));
                 }
                 if (ds.Tables[0].Rows[i]["znjlx"].ToString() == "水费X天数X比例")
                 {
-                    znjje = Convert.ToDecimal((b0 * a0 * qbl0).ToString("f2"));
+                    znjje = Convert.ToDecimal((sfje * ts * znjbl).ToString("f2"));
                 }
             }
             zjzj = zjzj + Convert.ToDecimal(ds.Tables[0].Rows[i]["sje"].ToString()) + Convert.ToDecimal(ds.Tables[0].Rows[i]["wsje"].ToString()) + Convert.ToDecimal(ds.Tables[0].Rows[i]["qtprice"].ToString()) + znjje - Convert.ToDecimal(ds.Tables[0].Rows[i]["jm"].ToString());
