@@ -14,7 +14,7 @@ public partial class module_jfgl_dyjftzd : System.Web.UI.Page
         // Session["dl"] is compared by reference to the literal "y", so this passes only when the
         // stored object is that same interned string, not an equal string built at runtime. The
         // page is allowed only if the user's module list contains "dyjftzd.aspx#".
-        if (Session["dl"] != (object)"y" || Session["module_cs"].ToString().IndexOf("dyjftzd.aspx#") == -1)
+        if (Session["dl"] != "y" || Session["module_cs"].ToString().IndexOf("dyjftzd.aspx#") == -1)
         {
             Response.Redirect("~/login.aspx");
             return;

@@ -51,7 +51,7 @@ public partial class module_yhda_dlgwt : System.Web.UI.Page
                         DbHelperSQL.ExecuteSql(strSql.ToString());
                         ClientScript.RegisterStartupScript(this.GetType(), "", "<script>alert('上传成功！'); window.close()</script>");
                     }
-                    catch (Exception err)
+                    catch (Exception)
                     {
                         Response.Write(MessageBox.Show("出现异常,无法上传!"));
                     }
