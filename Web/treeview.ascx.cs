@@ -54,7 +54,7 @@ public partial class treeview : System.Web.UI.UserControl
             mymodule.GetModel(mymodule.MODULEID);
             if (mymodule.MODULE_FATHERID != 0 || mymodule.MODULE_FATHERID==null)
             {
-                TreeNode rootNode = new TreeNode(mymodule.MODULE_NAME, mymodule.MODULEID.ToString().Trim(), mymodule.MODULE_IMAGE, mymodule.MODULE_URL, "main");
+                TreeNode childNode = new TreeNode(mymodule.MODULE_NAME, mymodule.MODULEID.ToString().Trim(), mymodule.MODULE_IMAGE, mymodule.MODULE_URL, "main");
                 foreach (TreeNode tn in Tree_left.Nodes)
                 {
                     if (tn.ChildNodes.Count != 0)
@@ -63,7 +63,7 @@ public partial class treeview : System.Web.UI.UserControl
                         {
                             if (mymodule.MODULE_FATHERID == Convert.ToInt32(ttn.Value))
                             {
-                                ttn.ChildNodes.Add(rootNode);
+                                ttn.ChildNodes.Add(childNode);
                                 if (mymodule.MODULE_CS != "")
                                 {
                                     sb.Append(mymodule.MODULE_CS + "#");
@@ -74,7 +74,7 @@ public partial class treeview : System.Web.UI.UserControl
                     }
                     if (mymodule.MODULE_FATHERID == Convert.ToInt32(tn.Value))
                     {
-                        tn.ChildNodes.Add(rootNode);
+                        tn.ChildNodes.Add(childNode);
                         if (mymodule.MODULE_CS != "")
                         {
                             sb.Append(mymodule.MODULE_CS + "#");
