@@ -84,16 +84,16 @@ public partial class module_tjcx_yybb : System.Web.UI.Page
     /// </summary>
     protected void Button10_Click(object sender, EventArgs e)
     {
-        decimal ysje = new decimal(0);
-        decimal ywsje = new decimal(0);
-        decimal yqtje = new decimal(0);
-        decimal yznj = new decimal(0);
-        decimal yjm = new decimal(0);
-        decimal yjje = new decimal(0);
-        decimal sjje = new decimal(0);
-        decimal yycf = new decimal(0);
-        decimal yddqt = new decimal(0);
-        decimal yhj = new decimal(0);
+        decimal ysje = 0;
+        decimal ywsje = 0;
+        decimal yqtje = 0;
+        decimal yznj = 0;
+        decimal yjm = 0;
+        decimal yjje = 0;
+        decimal sjje = 0;
+        decimal yycf = 0;
+        decimal yddqt = 0;
+        decimal yhj = 0;
 
 
         // The report name is the fixed prefix plus the date as yyyyMMdd, e.g. 2024-03-05 gives the
