@@ -216,7 +216,7 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
         decimal qtprice = 0;
         decimal jm = 0;
         decimal pjunitprice = 0;
-        string strqtprice = "";
+        string qt = "";
         string gxfl = "";
         string qtname = "";
         decimal unitprice1 = 0;
@@ -490,7 +490,7 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
                 if (ds12.Tables[0].Rows[i]["qtlx"].ToString() == "固定")
                 {
                     qtprice = qtprice + Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString());
-                    strqtprice = strqtprice + "☆" + ds12.Tables[0].Rows[i]["qtname"].ToString() + ds12.Tables[0].Rows[i]["qtprice"].ToString() + "元";
+                    qt = qt + "☆" + ds12.Tables[0].Rows[i]["qtname"].ToString() + ds12.Tables[0].Rows[i]["qtprice"].ToString() + "元";
                     // qtname always holds the name of the fee being inserted, because it is
                     // reassigned inside each type branch.
                     qtname = ds12.Tables[0].Rows[i]["qtname"].ToString();
@@ -499,14 +499,14 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
                 if (ds12.Tables[0].Rows[i]["qtlx"].ToString() == "水费*比例")
                 {
                     qtprice = qtprice + Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString()) * charge;
-                    strqtprice = strqtprice + "☆" + ds12.Tables[0].Rows[i]["qtname"].ToString() + (Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString()) * charge).ToString() + "元";
+                    qt = qt + "☆" + ds12.Tables[0].Rows[i]["qtname"].ToString() + (Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString()) * charge).ToString() + "元";
                     qtname = ds12.Tables[0].Rows[i]["qtname"].ToString();
                     strSql13.Append((Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString()) * charge).ToString() + ",");
                 }
                 if (ds12.Tables[0].Rows[i]["qtlx"].ToString() == "水量*比例")
                 {
                     qtprice = qtprice + Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString()) * ysl;
-                    strqtprice = strqtprice + "☆" + ds12.Tables[0].Rows[i]["qtname"].ToString() + (Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString()) * ysl).ToString() + "元";
+                    qt = qt + "☆" + ds12.Tables[0].Rows[i]["qtname"].ToString() + (Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString()) * ysl).ToString() + "元";
                     qtname = ds12.Tables[0].Rows[i]["qtname"].ToString();
                     strSql13.Append((Convert.ToDecimal(ds12.Tables[0].Rows[i]["qtprice"].ToString()) * ysl).ToString() + ",");
                 }
@@ -558,7 +558,7 @@ public partial class module_cblr_pllrbj : System.Web.UI.Page
         strSql11.Append(ytfy + ",");  //ytfy   
         strSql11.Append(wsje + ",");  //wsje
         strSql11.Append("'" + SqlValue(tjlb) + "',");  //tjlb   
-        strSql11.Append("'" + SqlValue(strqtprice) + "',");  //qt     
+        strSql11.Append("'" + SqlValue(qt) + "',");  //qt     
         strSql11.Append(qtprice + ",");  //qtprice
         strSql11.Append("'" + SqlValue(TextBox7.Text) + "',");  //adress
         strSql11.Append("'" + SqlValue(TextBox28.Text) + "',");  //areaname
