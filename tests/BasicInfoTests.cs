@@ -1,6 +1,6 @@
 using System.Text.RegularExpressions;
 
-/// <summary>基本信息: the staff pages and the parameter pages (issue 4).</summary>
+/// <summary>基本信息: the staff pages and the parameter pages.</summary>
 public class BasicInfoTests
 {
     /// <summary>Focuses the grid row that shows the text, as a click on it does.</summary>

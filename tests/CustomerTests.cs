@@ -1,6 +1,6 @@
 using System.Text.RegularExpressions;
 
-/// <summary>用户档案: customers, meters, pictures, batch changes and upkeep records (issue 5).</summary>
+/// <summary>用户档案: customers, meters, pictures, batch changes and upkeep records.</summary>
 public class CustomerTests
 {
     /// <summary>khzl's tab pages are a naming container: their controls post under this prefix.</summary>

@@ -1,4 +1,4 @@
-/// <summary>Logging in, the menu, the online count and logging out (issue 2).</summary>
+/// <summary>Logging in, the menu, the online count and logging out.</summary>
 public class LoginTests
 {
     [Fact]

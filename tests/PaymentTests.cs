@@ -1,4 +1,4 @@
-/// <summary>缴费管理 (issue 7): payments, batch payments, notices, receipts, other income and prepayments.
+/// <summary>缴费管理: payments, batch payments, notices, receipts, other income and prepayments.
 /// tscssz as seeded: late fee after 30 days at 0.003 a day, minimum balance 0, receipts printed.</summary>
 public class PaymentTests
 {

@@ -1,4 +1,4 @@
-/// <summary>Meter readings and the charges they compute: cblr, cblrbj, pllr, pllrbj, dllr (issue 6).</summary>
+/// <summary>Meter readings and the charges they compute: cblr, cblrbj, pllr, pllrbj, dllr.</summary>
 public class ReadingTests
 {
     // A rate of thresholds 10 and 20, prices 2, 3, 4 and sewage 1; the seeded tscssz row gives

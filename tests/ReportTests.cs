@@ -1,4 +1,4 @@
-/// <summary>统计查询: the charge reports (sfmx) and the business day reports (yybb) (issue 8). The
+/// <summary>统计查询: the charge reports (sfmx) and the business day reports (yybb). The
 /// readings and payments are seeded in 2041, a year no other test uses, so the sums are exact.</summary>
 public class ReportTests
 {

@@ -1,4 +1,4 @@
-/// <summary>报装维修: recording, listing, editing, printing and deleting requests (issue 8); the requests
+/// <summary>报装维修: recording, listing, editing, printing and deleting requests; the requests
 /// are dated May 2041, a month no other test uses.</summary>
 public class ServiceRequestTests
 {

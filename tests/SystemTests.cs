@@ -1,6 +1,6 @@
 using System.Text.RegularExpressions;
 
-/// <summary>系统管理: login log, permissions, registration, password and users (issue 3).</summary>
+/// <summary>系统管理: login log, permissions, registration, password and users.</summary>
 public class SystemTests
 {
     static void AddUser(string name, string password, int departjb, int departfl)
